@@ -7,9 +7,7 @@ using System.Reflection;
 using Microsoft.Xna.Framework.Input;
 using FarseerPhysics.Dynamics;
 using Android.OS;
-using Android.Runtime;
 using Android.Views;
-using Android.Webkit;
 using Microsoft.Xna.Framework.Input.Touch;
 
 namespace TowerFight
@@ -32,7 +30,10 @@ namespace TowerFight
         public TTowerFightGame() : base()
         {
             _graphics = new GraphicsDeviceManager(this);
+#if ANDROID
+            // DesktopGL asks for 32 samples before the device exists, which Mesa's GL refuses.
             _graphics.PreferMultiSampling = true;
+#endif
             {
                 _graphics.PreferredBackBufferWidth = 1024;
                 // Height keeps the window's aspect ratio at a fixed width of 1024, e.g. a
@@ -85,7 +86,9 @@ namespace TowerFight
             // constructor.
             _graphics.PreferredBackBufferHeight = Window.ClientBounds.Height * _graphics.PreferredBackBufferWidth / Window.ClientBounds.Width;
             _graphics.ApplyChanges();
+#if ANDROID
             (Window as SurfaceView).Holder.SetFixedSize(_graphics.PreferredBackBufferWidth, _graphics.PreferredBackBufferHeight);
+#endif
             base.Initialize();
         }
 

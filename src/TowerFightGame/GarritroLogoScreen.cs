@@ -56,7 +56,7 @@ namespace TowerFightGame
             ScreenManager.SpriteBatch.Begin();
             // The vector passed here scales the texture by FScale, matching the size used for
             // centring.
-            ScreenManager.SpriteBatch.Draw(FLogo, FLogoPos, null, null, null, 0.0f, new Vector2(FScale, FScale), Color.White, SpriteEffects.None, 0);
+            ScreenManager.SpriteBatch.Draw(FLogo, FLogoPos, null, Color.White, 0.0f, Vector2.Zero, new Vector2(FScale, FScale), SpriteEffects.None, 0);
             ScreenManager.SpriteBatch.End();
             
         }

@@ -1,6 +1,5 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using TowerFight.Properties;
 using FarseerPhysics.SamplesFramework;
 using FarseerPhysics.Factories;
 using Microsoft.Xna.Framework.Input.Touch;
@@ -10,7 +9,6 @@ using FarseerPhysics.Dynamics;
 using FarseerPhysics.Dynamics.Joints;
 using System.Xml.Serialization;
 using Android.OS;
-using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 

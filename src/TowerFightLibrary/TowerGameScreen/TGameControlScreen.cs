@@ -7,7 +7,6 @@ using FarseerPhysics.Dynamics;
 using FarseerPhysics.Factories;
 using FarseerPhysics.SamplesFramework;
 using TowerFightGame;
-using Microsoft.Xna.Framework.GamerServices;
 namespace TowerFightLibrary.TowerGameScreen
 {
 /// <summary>

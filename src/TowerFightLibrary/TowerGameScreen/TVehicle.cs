@@ -91,6 +91,7 @@ namespace TowerFightLibrary.TowerGameScreen
 			FCarBody.Restitution=0.1f;
 			// Tag that the collision handler uses to spot two vehicles touching.
 			FCarBody.UserData="Car";
+			FCarBody.OnCollision+=new OnCollisionEventHandler(FCarBody_OnCollision);
 			
 			//轮子的一个
 			FBackWheel = new Body(World);

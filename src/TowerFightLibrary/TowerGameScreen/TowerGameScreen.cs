@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;
 
 using FarseerPhysics;
-using FarseerPhysics.DebugViews;
 using FarseerPhysics.Dynamics;
 using FarseerPhysics.Dynamics.Contacts;
 using FarseerPhysics.Dynamics.Joints;
@@ -45,6 +44,4 @@ namespace TowerFightLibrary.TowerGameScreen
         FiveForThree = 5,
         SevenForFour = 7,
     }
-
-    public delegate void TOnSpriteDead(object sender);
 }

@@ -1,0 +1,114 @@
+using System;
+using System.IO;
+using System.Linq;
+using Android.Views;
+using FarseerPhysics.SamplesFramework;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input.Touch;
+using TowerFight;
+using TowerFightGame;
+using TowerFightLibrary.TowerGameScreen;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace TowerFight.Tests
+{
+    /// <summary>
+    /// A new start of the program on a new phone: its own data folders, the statics of a new process,
+    /// and the game as Activity1 creates it, stepped frame by frame and touched through the touch screen.
+    /// </summary>
+    public sealed class TPhone : IDisposable
+    {
+        public readonly string Home = Path.Combine(Path.GetTempPath(), "towerfight-" + Guid.NewGuid().ToString("N"));
+        public readonly Activity1 Activity = new Activity1();
+        public readonly TTowerFightGame Game;
+
+        /// <summary>
+        /// A home of an earlier phone starts the program again on that phone.
+        /// </summary>
+        public TPhone(string home = null)
+        {
+            Home = home ?? Home;
+            Directory.CreateDirectory(Path.Combine(Home, ".config"));
+            Environment.SetEnvironmentVariable("HOME", Home);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, ".config"));
+            TGameCounter.Count = 0;
+            TTowerGameOptions.GameRule = TGameRule.ThreeForTwo;
+            Game = Activity.CreateGame();
+        }
+
+        public TGameScreen[] Screens
+        {
+            get { return Game.ScreenManager.GetScreens(); }
+        }
+
+        public TGameScreen Top
+        {
+            get { return Screens.LastOrDefault(); }
+        }
+
+        public void Frames(int count)
+        {
+            for (int i = 0; i < count; i++)
+                Game.RunOneFrame();
+        }
+
+        /// <summary>
+        /// Runs frames on the wall clock until the condition holds; fails past the time.
+        /// </summary>
+        public void Until(Func<bool> condition, double seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+                Game.RunOneFrame();
+                System.Threading.Thread.Sleep(5);
+            }
+        }
+
+        /// <summary>
+        /// Starts the program and waits for the main menu to come in after the logo.
+        /// </summary>
+        public TPhone AtMenu()
+        {
+            Until(() => Top is MenuScreen, 8);
+            Run(1.2);
+            return this;
+        }
+
+        /// <summary>
+        /// Runs frames for this many seconds of the wall clock.
+        /// </summary>
+        public void Run(double seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            Until(() => DateTime.Now >= end, seconds + 1);
+        }
+
+        public void Touch(TouchLocationState state, float x, float y)
+        {
+            TouchScreen.Touch(state, new Vector2(x, y));
+            Frames(2);
+        }
+
+        public void Tap(float x, float y)
+        {
+            Touch(TouchLocationState.Pressed, x, y);
+            Touch(TouchLocationState.Released, x, y);
+        }
+
+        public void Drag(float fromX, float fromY, float toX, float toY)
+        {
+            Touch(TouchLocationState.Pressed, fromX, fromY);
+            Touch(TouchLocationState.Moved, toX, toY);
+            Touch(TouchLocationState.Released, toX, toY);
+        }
+
+        public void Dispose()
+        {
+            Game.Dispose();
+        }
+    }
+}
