@@ -1,9 +1,12 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Android.Views;
 using FarseerPhysics.SamplesFramework;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
 using TowerFight;
 using TowerFightGame;
@@ -104,6 +107,44 @@ namespace TowerFight.Tests
             Touch(TouchLocationState.Pressed, fromX, fromY);
             Touch(TouchLocationState.Moved, toX, toY);
             Touch(TouchLocationState.Released, toX, toY);
+        }
+
+        /// <summary>
+        /// The back key: Escape goes down for a frame and up again.
+        /// </summary>
+        public void Back()
+        {
+            List<Keys> keys = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            keys.Add(Keys.Escape);
+            Frames(1);
+            keys.Remove(Keys.Escape);
+            Frames(1);
+        }
+
+        /// <summary>
+        /// The program was asked to end: MonoGame's platform leaves its run loop.
+        /// </summary>
+        public bool HasEnded
+        {
+            get
+            {
+                Frames(1);
+                object platform = typeof(Game).GetField("Platform", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game);
+                return (int)platform.GetType().GetField("_isExiting", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(platform) > 0;
+            }
+        }
+
+        /// <summary>
+        /// The game loses the focus (Game.Deactivated) and gets it back.
+        /// </summary>
+        public void LoseFocus()
+        {
+            object platform = typeof(Game).GetField("Platform", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game);
+            PropertyInfo active = platform.GetType().GetProperty("IsActive");
+            active.SetValue(platform, false);
+            Frames(1);
+            active.SetValue(platform, true);
+            Frames(1);
         }
 
         public void Dispose()
