@@ -9,6 +9,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
 using TowerFight;
+using TowerFightLibrary;
 using TowerFightGame;
 using TowerFightLibrary.TowerGameScreen;
 using Xunit;
@@ -32,13 +33,21 @@ namespace TowerFight.Tests
         /// </summary>
         public TPhone(string home = null)
         {
-            Home = home ?? Home;
-            Directory.CreateDirectory(Path.Combine(Home, ".config"));
-            Environment.SetEnvironmentVariable("HOME", Home);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, ".config"));
+            Home = UseHome(home ?? Home);
             TGameCounter.Count = 0;
             TTowerGameOptions.GameRule = TGameRule.ThreeForTwo;
             Game = Activity.CreateGame();
+        }
+
+        /// <summary>
+        /// The phone's data folders: documents in the home, application data in its .config.
+        /// </summary>
+        public static string UseHome(string home)
+        {
+            Directory.CreateDirectory(Path.Combine(home, ".config"));
+            Environment.SetEnvironmentVariable("HOME", home);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(home, ".config"));
+            return home;
         }
 
         public TGameScreen[] Screens
@@ -88,6 +97,15 @@ namespace TowerFight.Tests
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
             Until(() => DateTime.Now >= end, seconds + 1);
+        }
+
+        /// <summary>
+        /// The piece in the world under a point of the screen, or null.
+        /// </summary>
+        public static TSpriteEx PieceAt(TTowerFightScreen round, float x, float y)
+        {
+            return round.World.TestPointAll(round.Camera.ConvertScreenToWorld(new Vector2(x, y)))
+                .Select(f => f.Body.ContainerSprite as TSpriteEx).FirstOrDefault(s => s != null && s.IsInWorld);
         }
 
         public void Touch(TouchLocationState state, float x, float y)

@@ -11,7 +11,7 @@ namespace TowerFightLibrary.TowerGameScreen
 		/// </summary>
 		public async static void  ReadGameRule()
 		{
-			string filename=Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments),"towergame.rule");
+			string filename=Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments,Environment.SpecialFolderOption.DoNotVerify),"towergame.rule");
 			try
 			{
 				using(FileStream fs=new FileStream(filename,FileMode.Open))
@@ -28,11 +28,7 @@ namespace TowerFightLibrary.TowerGameScreen
 
 		public async static void SaveGameRule()
 		{
-			string dir=Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
-			if(!Directory.Exists(dir))
-			{
-				Directory.CreateDirectory(dir);
-			}
+			string dir=Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments,Environment.SpecialFolderOption.Create);
 			using(FileStream fs=new FileStream(Path.Combine(dir,"towergame.rule"),FileMode.Create))
 			{
 				byte[] data=BitConverter.GetBytes((int)TTowerGameOptions.GameRule);

@@ -22,7 +22,7 @@ namespace TowerFightLibrary.TowerGameScreen
 		/// </summary>
 		public async void Save()
 		{
-			string dir=Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
+			string dir=Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments,Environment.SpecialFolderOption.Create);
 			if(!Directory.Exists(dir))
 			{
 				Directory.CreateDirectory(dir);

@@ -1,0 +1,63 @@
+using System.IO;
+using FarseerPhysics.SamplesFramework;
+using TowerFightLibrary;
+using TowerFightLibrary.TowerGameScreen;
+using Xunit;
+
+namespace TowerFight.Tests
+{
+    /// <summary>
+    /// Stage 1 is a best of three against two towers of the stage; the stage select shows stage 1 at
+    /// (90, 125) and stage 2 at (217, 125).
+    /// </summary>
+    public class CampaignTests
+    {
+        [Fact]
+        public void PassingStageOneSavesItsStarsAndUnlocksStageTwo()
+        {
+            string home;
+            using (TPhone phone = new TPhone().AtMenu())
+            {
+                home = phone.Home;
+                phone.Tap(512, 147);
+                phone.Tap(90, 125);
+                TTowerFightScreen first = (TTowerFightScreen)phone.Top;
+                phone.Drag(20, 40, 300, 100);
+                phone.Until(() => phone.Top is TTowerFightScreen && phone.Top != first, 70);
+                phone.Drag(20, 40, 300, 100);
+                phone.Until(() => phone.Top is MessageBoxScreen, 70);
+                Assert.Equal("Images/nextlevel2", ((MessageBoxScreen)phone.Top).Button2.Name);
+                byte[] saved = File.ReadAllBytes(Path.Combine(home, "Documents", "towergame.level1"));
+                Assert.Equal(new byte[] { 0, 1, 5, 0 }, saved);
+            }
+            using (TPhone phone = new TPhone(home).AtMenu())
+            {
+                phone.Tap(512, 147);
+                phone.Tap(217, 125);
+                Assert.IsType<TTrialUserScreen>(phone.Top);
+            }
+        }
+
+        [Fact]
+        public void FailingStageOneOffersTryAgain()
+        {
+            using (TPhone phone = new TPhone().AtMenu())
+            {
+                phone.Tap(512, 147);
+                TStageSelectScreen stages = (TStageSelectScreen)phone.Top;
+                phone.Tap(90, 125);
+                phone.Until(() => phone.Top is MessageBoxScreen, 90);
+                MessageBoxScreen result = (MessageBoxScreen)phone.Top;
+                Assert.Equal("Images/tryagain", result.Button2.Name);
+                Assert.Equal(2, TTowerFightScreen.FPlayer2Victory);
+                phone.Tap(result.Position.X + 365, result.Position.Y + 232);
+                TTowerFightScreen again = (TTowerFightScreen)phone.Top;
+                Assert.Equal("1", again.Stage.Name);
+                Assert.Equal(0, TTowerFightScreen.FPlayer2Victory);
+                phone.Back();
+                phone.Run(1);
+                Assert.Same(stages, phone.Top);
+            }
+        }
+    }
+}
