@@ -1,10 +1,11 @@
 // Stand-in for the phone's touch screen (no Android API of this name). MonoGame DesktopGL makes no
 // touches from the mouse, so the left mouse button is handed to TouchPanel as one finger each frame;
-// tests touch chosen points through Touch.
+// tests touch chosen points through Touch. The pointer is read from MonoGame's SDL, whose window state
+// follows a drag (MonoGame's Mouse keeps the position of the press while a button is held).
 using System;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
 
 namespace Android.Views
@@ -43,11 +44,14 @@ namespace Android.Views
                 UpdateOrder = int.MinValue;
             }
 
+            [DllImport("libSDL2-2.0.so.0")]
+            static extern uint SDL_GetMouseState(out int x, out int y);
+
             public override void Update(GameTime gameTime)
             {
-                MouseState mouse = Mouse.GetState();
-                Vector2 position = new Vector2(mouse.X, mouse.Y);
-                bool down = mouse.LeftButton == ButtonState.Pressed;
+                uint buttons = SDL_GetMouseState(out int x, out int y);
+                Vector2 position = new Vector2(x, y);
+                bool down = (buttons & 1) != 0;
                 if (down && !FDown)
                     Touch(TouchLocationState.Pressed, position);
                 else if (down && position != FLast)
