@@ -23,7 +23,9 @@ namespace TowerFight.Tests
                 phone.Tap(90, 125);
                 TTowerFightScreen first = (TTowerFightScreen)phone.Top;
                 phone.Drag(20, 40, 300, 100);
-                phone.Until(() => phone.Top is TTowerFightScreen && phone.Top != first, 70);
+                phone.Until(() => first.GameStatus == TGameStatus.Fighting, 30);
+                Assert.Equal(new[] { 1, 2, 2, 3, 4, 4, 5, 6, 6, 8, 11, 11, 11, 0, 1, 2, 8, 7, 6, 1, 3 }, first.Stage.Data.Player1Data);
+                phone.Until(() => phone.Top is TTowerFightScreen && phone.Top != first, 40);
                 phone.Drag(20, 40, 300, 100);
                 phone.Until(() => phone.Top is MessageBoxScreen, 70);
                 Assert.Equal("Images/nextlevel2", ((MessageBoxScreen)phone.Top).Button2.Name);
@@ -45,6 +47,8 @@ namespace TowerFight.Tests
             {
                 phone.Tap(512, 147);
                 TStageSelectScreen stages = (TStageSelectScreen)phone.Top;
+                phone.Tap(217, 125);
+                Assert.Same(stages, phone.Top);
                 phone.Tap(90, 125);
                 phone.Until(() => phone.Top is MessageBoxScreen, 90);
                 MessageBoxScreen result = (MessageBoxScreen)phone.Top;

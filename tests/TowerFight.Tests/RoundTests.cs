@@ -31,6 +31,23 @@ namespace TowerFight.Tests
         }
 
         [Fact]
+        public void TowersOfEqualHeightDrawAndNoSideTakesTheFlag()
+        {
+            using (TPhone phone = new TPhone().AtMenu())
+            {
+                phone.Tap(512, 287);
+                TTowerFightScreen round = (TTowerFightScreen)phone.Top;
+                phone.Drag(20, 40, 300, 300);
+                phone.Drag(1004, 40, 800, 450);
+                float top = 300 - TPhone.PieceAt(round, 300, 300).Size.Y * 12;
+                phone.Drag(800, 450, 800, top + TPhone.PieceAt(round, 800, 450).Size.Y * 12);
+                phone.Until(() => round.GameStatus == TGameStatus.FightComplete, 60);
+                Assert.Equal(0, TTowerFightScreen.FPlayer1Victory);
+                Assert.Equal(0, TTowerFightScreen.FPlayer2Victory);
+            }
+        }
+
+        [Fact]
         public void PiecesRotateOnATapKeepToTheirHalfAndGoBackIntoTheBox()
         {
             using (TPhone phone = new TPhone().AtMenu())

@@ -33,6 +33,10 @@ namespace TowerFight.Tests
                 Assert.False(((BackgroundScreen)phone.Screens[0]).ShowVersion);
                 phone.Back();
                 Assert.IsType<MenuScreen>(phone.Top);
+                phone.Tap(512, 147);
+                Assert.IsType<TStageSelectScreen>(phone.Top);
+                phone.Back();
+                Assert.IsType<MenuScreen>(phone.Top);
             }
         }
 
