@@ -116,8 +116,6 @@ namespace Android.App
 {
     public class Activity : Android.Content.Context
     {
-        public View ContentView { get; private set; }
-
         protected virtual void OnCreate(Android.OS.Bundle savedInstanceState)
         {
         }
@@ -127,7 +125,6 @@ namespace Android.App
         /// </summary>
         public void SetContentView(View view)
         {
-            ContentView = view;
             TouchScreen.FollowMouse();
         }
     }

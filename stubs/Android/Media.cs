@@ -12,7 +12,7 @@ namespace Android.Media
 
     public class SoundPool
     {
-        public enum TStreamState
+        enum TStreamState
         {
             Playing,
             Paused,
