@@ -130,9 +130,10 @@ namespace FarseerPhysics.SamplesFramework
                 screen.HandleInput(FInput, gameTime);
             }
             bool backDown = Keyboard.GetState().IsKeyDown(Keys.Escape) || GamePad.GetState(PlayerIndex.One).Buttons.Back == ButtonState.Pressed;
-            if (backDown && !FBackDown && TopScreen() != null)
+            TGameScreen top = TopScreen();
+            if (backDown && !FBackDown && top != null)
             {
-                TopScreen().ExitScreen(TExitReason.BackKeyPressed);
+                top.ExitScreen(TExitReason.BackKeyPressed);
             }
             FBackDown = backDown;
         }
