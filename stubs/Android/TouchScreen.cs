@@ -2,7 +2,6 @@
 // touches from the mouse, so the left mouse button is handed to TouchPanel as one finger each frame;
 // tests touch chosen points through Touch. The pointer is read from MonoGame's SDL, whose window state
 // follows a drag (MonoGame's Mouse keeps the position of the press while a button is held).
-using System;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using Microsoft.Xna.Framework;

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Threading.Tasks;
 using TowerFightLibrary.GameScreen;
@@ -33,7 +32,7 @@ namespace TowerFight.Tests
         [Fact]
         public async Task TheUserIdAndImeiAreKeptAndANewIdIsMadeWhenTheFileIsMissing()
         {
-            string home = TPhone.UseHome(Path.Combine(Path.GetTempPath(), "towerfight-" + Guid.NewGuid().ToString("N")));
+            string home = TPhone.UseHome(TPhone.NewHome());
             string created = await TUserPhoneState.CreateUserId();
             Assert.Equal(created, await TUserPhoneState.GetUserId());
             File.Delete(Path.Combine(home, ".config", "tfuser.id"));

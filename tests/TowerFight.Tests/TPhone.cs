@@ -24,7 +24,7 @@ namespace TowerFight.Tests
     /// </summary>
     public sealed class TPhone : IDisposable
     {
-        public readonly string Home = Path.Combine(Path.GetTempPath(), "towerfight-" + Guid.NewGuid().ToString("N"));
+        public readonly string Home;
         public readonly Activity1 Activity = new Activity1();
         public readonly TTowerFightGame Game;
 
@@ -33,10 +33,15 @@ namespace TowerFight.Tests
         /// </summary>
         public TPhone(string home = null)
         {
-            Home = UseHome(home ?? Home);
+            Home = UseHome(home ?? NewHome());
             TGameCounter.Count = 0;
             TTowerGameOptions.GameRule = TGameRule.ThreeForTwo;
             Game = Activity.CreateGame();
+        }
+
+        public static string NewHome()
+        {
+            return Path.Combine(Path.GetTempPath(), "towerfight-" + Guid.NewGuid().ToString("N"));
         }
 
         /// <summary>
@@ -140,6 +145,14 @@ namespace TowerFight.Tests
         }
 
         /// <summary>
+        /// MonoGame's platform under the game: it runs the loop and keeps the focus.
+        /// </summary>
+        object Platform
+        {
+            get { return typeof(Game).GetField("Platform", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game); }
+        }
+
+        /// <summary>
         /// The program was asked to end: MonoGame's platform leaves its run loop.
         /// </summary>
         public bool HasEnded
@@ -147,8 +160,7 @@ namespace TowerFight.Tests
             get
             {
                 Frames(1);
-                object platform = typeof(Game).GetField("Platform", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game);
-                return (int)platform.GetType().GetField("_isExiting", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(platform) > 0;
+                return (int)Platform.GetType().GetField("_isExiting", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Platform) > 0;
             }
         }
 
@@ -157,11 +169,10 @@ namespace TowerFight.Tests
         /// </summary>
         public void LoseFocus()
         {
-            object platform = typeof(Game).GetField("Platform", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game);
-            PropertyInfo active = platform.GetType().GetProperty("IsActive");
-            active.SetValue(platform, false);
+            PropertyInfo active = Platform.GetType().GetProperty("IsActive");
+            active.SetValue(Platform, false);
             Frames(1);
-            active.SetValue(platform, true);
+            active.SetValue(Platform, true);
             Frames(1);
         }
 
