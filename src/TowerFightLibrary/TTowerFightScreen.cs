@@ -10,6 +10,7 @@ namespace TowerFightLibrary
     using Microsoft.Xna.Framework.Input.Touch;
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.Linq;
     using System.Text.RegularExpressions;
     using TowerFightGame;
@@ -454,9 +455,10 @@ namespace TowerFightLibrary
         private void LoadFromEditor(int SchemeIndex)
         {
             string text = FTowerSchemes[SchemeIndex];
-            // x and y must contain a decimal point. The rotation may be a whole number, such as
-            // "0". Pieces without "Objects/" in front are not matched.
-            Regex regex = new Regex("Objects/(?<name>[a-z,A-Z,/,0-9]+?):(?<x>\\-*\\d+\\.\\d+),(?<y>\\-*\\d+\\.\\d+),(?<r>\\-*\\d+(\\.\\d+)*)", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            // x and y are written as the scheme editor wrote them: whole, with a decimal point or
+            // in exponent notation, such as "4", "6.333333" or "2.793968E-07". The rotation may be
+            // a whole number, such as "0". Pieces without "Objects/" in front are not matched.
+            Regex regex = new Regex("Objects/(?<name>[a-z,A-Z,/,0-9]+?):(?<x>\\-*\\d+(\\.\\d+)?(E[-+]?\\d+)?),(?<y>\\-*\\d+(\\.\\d+)?(E[-+]?\\d+)?),(?<r>\\-*\\d+(\\.\\d+)*)", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             MatchCollection matchCollection = regex.Matches(text);
             foreach (Match match in matchCollection)
             {
@@ -471,11 +473,12 @@ namespace TowerFightLibrary
                     sprite = new TSpriteEx(World, ScreenManager, string.Format("Objects/{0}", value), string.Format("Objects/{0}", value), BodyType.Dynamic, 0.6f);
                 }
                 sprite.Tag = "Play2";
-                sprite.Body.Position = new Vector2(Convert.ToSingle(match.Groups["x"].Value), Convert.ToSingle(match.Groups["y"].Value));
+                // The schemes are written with a dot, whatever the phone's culture.
+                sprite.Body.Position = new Vector2(Convert.ToSingle(match.Groups["x"].Value, CultureInfo.InvariantCulture), Convert.ToSingle(match.Groups["y"].Value, CultureInfo.InvariantCulture));
                 // A rotation that cannot be converted becomes 0 instead of aborting the load.
                 try
                 {
-                    sprite.Body.Rotation = Convert.ToSingle(match.Groups["r"].Value);
+                    sprite.Body.Rotation = Convert.ToSingle(match.Groups["r"].Value, CultureInfo.InvariantCulture);
                 }
                 catch
                 {
@@ -602,6 +605,8 @@ namespace TowerFightLibrary
                         topSprite = (fixture.Body.ContainerSprite as TSpriteEx);
                         break;
                     }
+                    // A bullet or untagged fixture does not count as reaching the row.
+                    fixture = null;
                 }
                 if (fixture != null)
                 {
@@ -719,8 +724,8 @@ namespace TowerFightLibrary
         }
 
         /// <summary>
-        /// Button 0 is "return to menu". Any other button resumes play and backdates FBeginTime by
-        /// the time already spent.
+        /// Button 0 is "return to menu". Any other button resumes play and the theme that a focus
+        /// loss paused, and backdates FBeginTime by the time already spent.
         /// </summary>
         private void msgbox_OnMsgboxBtnClicked(object sender, int btnindex)
         {
@@ -731,6 +736,7 @@ namespace TowerFightLibrary
                 return;
             }
             FIsPaused = false;
+            FThemeSound.Resume();
             FBeginTime = DateTime.Now.AddSeconds(-FLeftTimeWhenPause);
         }
 
@@ -965,6 +971,11 @@ namespace TowerFightLibrary
                     {
                         FBlocks.Remove(fixtureA.Body.ContainerSprite as TSpriteEx);
                     }
+                    // Out of FBlocks, ReleaseSounds no longer reaches a tank's sound.
+                    if (fixtureA.Body.ContainerSprite is TTankSprite)
+                    {
+                        (fixtureA.Body.ContainerSprite as TTankSprite).ReleaseSound();
+                    }
                     fixtureA.Body.ContainerSprite = null;
                     World.RemoveBody(fixtureA.Body);
                 }
@@ -975,6 +986,10 @@ namespace TowerFightLibrary
                 lock (FBlocks)
                 {
                     FBlocks.Remove(fixtureB.Body.ContainerSprite as TSpriteEx);
+                }
+                if (fixtureB.Body.ContainerSprite is TTankSprite)
+                {
+                    (fixtureB.Body.ContainerSprite as TTankSprite).ReleaseSound();
                 }
                 fixtureB.Body.ContainerSprite = null;
                 World.RemoveBody(fixtureB.Body);
@@ -1006,7 +1021,7 @@ namespace TowerFightLibrary
                         // After 10 seconds, if both cars have about stopped and no tank is still
                         // active, the start time is pushed back 25 seconds so the fight ends on
                         // this frame.
-                        if (elapsed.TotalSeconds > 10.0 && FLeftCar.CarBody.LinearVelocity.X < 0.003f && FRightCar.CarBody.LinearVelocity.X < 0.003f)
+                        if (elapsed.TotalSeconds > 10.0 && Math.Abs(FLeftCar.CarBody.LinearVelocity.X) < 0.003f && Math.Abs(FRightCar.CarBody.LinearVelocity.X) < 0.003f)
                         {
                             bool hasActiveTank = false;
                             foreach (TSpriteEx sprite in FBlocks)
@@ -1194,11 +1209,11 @@ namespace TowerFightLibrary
                             {
                                 FBlockBox.AddBlock(blockSprite);
                             }
-                            // Moving less than 0.5 units between press and release counts as a tap
-                            // and turns the piece by one 0.785 step. At rotation 1.57 the index
-                            // rounds to 2 and the new rotation is 3 × 0.785 = 2.355. Past index 7
-                            // (about 2π) it wraps to 0.
-                            if (blockSprite.IsInWorld && Vector2.Distance(FCapturedObjs[touchLocation.Id].Sprite.Body.Position, FCapturedObjs[touchLocation.Id].OrgionPos) < 0.5f)
+                            // The finger moving less than 0.5 units between press and release
+                            // counts as a tap and turns the piece by one 0.785 step. At rotation
+                            // 1.57 the index rounds to 2 and the new rotation is 3 × 0.785 = 2.355.
+                            // Past index 7 (about 2π) it wraps to 0.
+                            if (blockSprite.IsInWorld && Vector2.Distance(worldPosition, FCapturedObjs[touchLocation.Id].OrgionPos) < 0.5f)
                             {
                                 int quarterTurns = (int)Math.Round((double)(FCapturedObjs[touchLocation.Id].Sprite.Body.Rotation / 0.785f));
                                 if (quarterTurns <= 7)
@@ -1274,8 +1289,6 @@ namespace TowerFightLibrary
                             {
                                 sprite.Draw();
                             }
-                            FLeftCar.Draw();
-                            FRightCar.Draw();
                             break;
                         case TGameStatus.Fighting:
                         case TGameStatus.FightComplete:
@@ -1283,11 +1296,11 @@ namespace TowerFightLibrary
                             {
                                 sprite.Draw();
                             }
-                            FLeftCar.Draw();
-                            FRightCar.Draw();
                             break;
                     }
                 }
+                FLeftCar.Draw();
+                FRightCar.Draw();
             }
             ScreenManager.SpriteBatch.End();
             ScreenManager.LineBatch.Begin(Camera.SimProjection, Camera.SimView);

@@ -1,5 +1,8 @@
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using FarseerPhysics.SamplesFramework;
+using Microsoft.Xna.Framework;
 using TowerFightLibrary;
 using TowerFightLibrary.TowerGameScreen;
 using Xunit;
@@ -61,6 +64,34 @@ namespace TowerFight.Tests
                 phone.Back();
                 phone.Run(1);
                 Assert.Same(stages, phone.Top);
+            }
+        }
+
+        [Fact]
+        public void AStageTowerKeepsEveryPieceOfItsSchemeOnACommaCulture()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            comma.NumberFormat.NumberDecimalSeparator = ",";
+            comma.NumberFormat.NumberGroupSeparator = ".";
+            CultureInfo.CurrentCulture = comma;
+            try
+            {
+                using (TPhone phone = new TPhone().AtMenu())
+                {
+                    // Scheme 27, stage 7's fourth tower, has pieces at x = 4 and at y = 2.793968E-07.
+                    TTowerGameStage stage = new TTowerGameStage { Name = "7", Data = new TPlayerData { Player1Data = new int[0], Player2Data = new[] { 27 } } };
+                    TTowerFightScreen round = new TTowerFightScreen(TPlayMode.Campaign, stage);
+                    phone.Game.ScreenManager.AddScreen(round);
+                    Vector2[] tower = round.World.BodyList.Where(b => b.ContainerSprite is TSpriteEx && "Play2".Equals(((TSpriteEx)b.ContainerSprite).Tag)).Select(b => b.Position).ToArray();
+                    Assert.Equal(7, tower.Length);
+                    Assert.Contains(new Vector2(6.333333f, 2.793968E-07f), tower);
+                    Assert.Contains(new Vector2(6.833333f, -3.958333f), tower);
+                }
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
             }
         }
     }
