@@ -29,7 +29,11 @@ namespace TowerFightGame
 
         public void LoadContent(string resname)
         {
-            FResId = FSoundPool.Load(TowerFightApplication.CurrContext.Assets.OpenFd(resname), 1);
+            // The pool keeps its own copy of the descriptor, so this one is closed after the load.
+            using (Android.Content.Res.AssetFileDescriptor afd = TowerFightApplication.CurrContext.Assets.OpenFd(resname))
+            {
+                FResId = FSoundPool.Load(afd, 1);
+            }
         }
 
         public void Play()

@@ -90,10 +90,17 @@ namespace Android.Content
 
 namespace Android.Content.Res
 {
-    public class AssetFileDescriptor
+    public class AssetFileDescriptor : IDisposable
     {
         public string FileName { get; internal set; }
         public long Length { get; internal set; }
+
+        /// <summary>
+        /// The stand-in holds no open file, so there is nothing to close.
+        /// </summary>
+        public void Dispose()
+        {
+        }
     }
 
     public class AssetManager

@@ -65,8 +65,8 @@ namespace TowerFightGame.GameCenter
             string str_post = String.Format("{{imei:\"{0}\", args:\"{1}\", action:\"{2}\"}}",
                 FImei, args, action);
 
-            // The whole post text travels in the query string, escaped with EscapeUriString.
-            string url = String.Format("{0}/fyapi.ashx?f=AddAction&a={1}", FApiUrl, Uri.EscapeUriString(str_post));
+            // The whole post text travels in the query string, escaped with EscapeDataString.
+            string url = String.Format("{0}/fyapi.ashx?f=AddAction&a={1}", FApiUrl, Uri.EscapeDataString(str_post));
             foreach (string k in FHeaders.Keys)
             {
                 client.Headers.Add(k, FHeaders[k]);

@@ -106,8 +106,8 @@ namespace TowerFightLibrary.TowerGameScreen
 		public override void Update(GameTime gametime)
 		{
 			base.Update(gametime);
-			// Index loop, since a ball's death removes it from FBullets during Update.
-			for(int i=0;i<FBullets.Count;i++)
+			// Index loop from the end, since a ball's death removes it from FBullets during Update.
+			for(int i=FBullets.Count-1;i>=0;i--)
 			{
 				FBullets[i].Update(gametime);
 			}
