@@ -33,6 +33,9 @@ namespace TowerFight.Tests
         /// </summary>
         public TPhone(string home = null)
         {
+            // MonoGame takes the thread that first used it for its UI thread, and xunit may run each
+            // test on another one: the game of this test lives on this test's thread.
+            typeof(Game).Assembly.GetType("Microsoft.Xna.Framework.Threading").GetField("_mainThreadId", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Environment.CurrentManagedThreadId);
             Home = UseHome(home ?? NewHome());
             TGameCounter.Count = 0;
             TTowerGameOptions.GameRule = TGameRule.ThreeForTwo;
