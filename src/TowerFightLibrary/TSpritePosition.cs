@@ -10,6 +10,6 @@ namespace TowerFightLibrary
     public class TSpritePosition
     {
         public TSpriteEx Sprite;
-        public Vector2 OrgionPos;
+        public Vector2 OriginPos;
     }
 }

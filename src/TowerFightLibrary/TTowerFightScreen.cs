@@ -24,7 +24,7 @@ namespace TowerFightLibrary
         /// Tap rotation steps by this value (about a quarter of pi, 45 degrees), but HandleInput
         /// writes the literal 0.785 rather than this constant, so change both together.
         /// </summary>
-        private const float QuaterPai = 0.785f;
+        private const float QuarterPi = 0.785f;
         /// <summary>
         /// Number of victory flags drawn per side. InitGames overwrites it from the game rule, and
         /// 3 stays only when the rule matches no case.
@@ -62,8 +62,8 @@ namespace TowerFightLibrary
             "smallOddBox2",
             "triangle2"
         };
-        private const int FPlay1ConsturctionTime = 25;
-        private const int FPlay2ConsturctionTime = 25;
+        private const int FPlay1ConstructionTime = 25;
+        private const int FPlay2ConstructionTime = 25;
         private const int FFightingTime = 25;
         private const int FShowResultTime = 5;
         /// <summary>
@@ -1171,7 +1171,7 @@ namespace TowerFightLibrary
                         {
                             TSpritePosition spritePosition = new TSpritePosition();
                             spritePosition.Sprite = touchedSprite;
-                            spritePosition.OrgionPos = new Vector2(worldPosition.X, worldPosition.Y);
+                            spritePosition.OriginPos = new Vector2(worldPosition.X, worldPosition.Y);
                             FCapturedObjs.Add(touchLocation.Id, spritePosition);
                             FRotatSound.Play();
                         }
@@ -1213,7 +1213,7 @@ namespace TowerFightLibrary
                             // counts as a tap and turns the piece by one 0.785 step. At rotation
                             // 1.57 the index rounds to 2 and the new rotation is 3 × 0.785 = 2.355.
                             // Past index 7 (about 2π) it wraps to 0.
-                            if (blockSprite.IsInWorld && Vector2.Distance(worldPosition, FCapturedObjs[touchLocation.Id].OrgionPos) < 0.5f)
+                            if (blockSprite.IsInWorld && Vector2.Distance(worldPosition, FCapturedObjs[touchLocation.Id].OriginPos) < 0.5f)
                             {
                                 int quarterTurns = (int)Math.Round((double)(FCapturedObjs[touchLocation.Id].Sprite.Body.Rotation / 0.785f));
                                 if (quarterTurns <= 7)

@@ -35,8 +35,8 @@ namespace FarseerPhysics.SamplesFramework
         private Texture2D _backgroundTexture;
         private Rectangle _logoDestination;
         private Rectangle _viewport;
-        private Texture2D FDeadSolider;
-        private Texture2D FVictSolider;
+        private Texture2D FDeadSoldier;
+        private Texture2D FVictorySoldier;
         private bool FShowVersion = false;
         private bool FShowDead = false;
         private bool FShowVictory = false;
@@ -107,8 +107,8 @@ namespace FarseerPhysics.SamplesFramework
             {
                 FBackgrounds.Add(ScreenManager.Content.Load<Texture2D>("Objects/sky" + i));
             }
-            FDeadSolider = ScreenManager.Content.Load<Texture2D>("Images/dead");
-            FVictSolider = ScreenManager.Content.Load<Texture2D>("Images/soliderdog");
+            FDeadSoldier = ScreenManager.Content.Load<Texture2D>("Images/dead");
+            FVictorySoldier = ScreenManager.Content.Load<Texture2D>("Images/soliderdog");
         }
 
         public override void Update(GameTime gameTime, bool otherScreenHasFocus,
@@ -162,17 +162,17 @@ namespace FarseerPhysics.SamplesFramework
             {
                 // Uses the 0.7-scaled height so the soldier's bottom sits on the viewport's bottom
                 // edge, 100 px from the left.
-                ScreenManager.SpriteBatch.Draw(FDeadSolider, new Vector2(100,
-                        ScreenManager.GraphicsDevice.Viewport.Height - FDeadSolider.Height * 0.7f), 
+                ScreenManager.SpriteBatch.Draw(FDeadSoldier, new Vector2(100,
+                        ScreenManager.GraphicsDevice.Viewport.Height - FDeadSoldier.Height * 0.7f), 
                         null, Color.White, 0.0f, Vector2.Zero, 0.7f, SpriteEffects.None, 1);
             }
             if (FShowVictory)
             {
                 // Leaves half the sprite's width between its right edge and the viewport's, and
                 // its bottom 30 px above the screen bottom.
-                ScreenManager.SpriteBatch.Draw(FVictSolider, new Vector2(
-                        ScreenManager.GraphicsDevice.Viewport.Width - FVictSolider.Width*3/2, 
-                        ScreenManager.GraphicsDevice.Viewport.Height - FVictSolider.Height-30),
+                ScreenManager.SpriteBatch.Draw(FVictorySoldier, new Vector2(
+                        ScreenManager.GraphicsDevice.Viewport.Width - FVictorySoldier.Width*3/2, 
+                        ScreenManager.GraphicsDevice.Viewport.Height - FVictorySoldier.Height-30),
                         null, Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 1);
             }
 

@@ -61,7 +61,7 @@ namespace TowerFightLibrary.TowerGameScreen
         #region inner private variants
 
         private float FTopOptionPos = 0;
-        private float FSeperateSize = 10;
+        private float FSeparateSize = 10;
         private float FItemHeight = 0;
         private TOptionItem FSelectedItem = null;
         private SoundEffectEx FClickSound;
@@ -188,7 +188,7 @@ namespace TowerFightLibrary.TowerGameScreen
                 FItemHeight = FOptions[0].Texture.Height;
             }
             //get the top linenumber.
-            FTopOptionPos = (ScreenManager.GraphicsDevice.Viewport.Height - (FItemHeight + FSeperateSize) * FOptions.Count) / 2 + 10;
+            FTopOptionPos = (ScreenManager.GraphicsDevice.Viewport.Height - (FItemHeight + FSeparateSize) * FOptions.Count) / 2 + 10;
             foreach (TOptionItem item in FOptions)
             {
                 Vector2 size;
@@ -201,7 +201,7 @@ namespace TowerFightLibrary.TowerGameScreen
                     size = new Vector2(item.Texture.Width, item.Texture.Height);
                 }
                 item.Rectangle = new Rectangle((int)((ScreenManager.GraphicsDevice.Viewport.Width - size.X) / 2), (int)(FTopOptionPos + top), (int)size.X, (int)size.Y);
-                top += FItemHeight + FSeperateSize;
+                top += FItemHeight + FSeparateSize;
                 if (item.Type == TOptionItemType.Item)
                 {
                     // Selectable items get 20 more pixels of gap, which the centring above does

@@ -26,7 +26,7 @@ namespace TowerFightLibrary.TowerGameScreen
 		public event TOnSpriteDead OnSpriteDead;
 		public string Name{get{return FName;}}
 		public float SmallScale{get{return FSmallScale;}set{FSmallScale=value;}}
-		public bool IsInWorld{get{return FIsInWold;}set{FIsInWold=value;}}
+		public bool IsInWorld{get{return FIsInWorld;}set{FIsInWorld=value;}}
 		object FTag;
 		public object Tag{get{return FTag;}set{FTag=value;}}
 
@@ -41,7 +41,7 @@ namespace TowerFightLibrary.TowerGameScreen
 		int FLifePeriod=-1;
 		float FSmallScale=0.8f;
 		float FScale=1.0f;
-		bool FIsInWold=true;
+		bool FIsInWorld=true;
 		string FName="";
 		public TSpriteEx(World World, ScreenManager ScreenMgr, string PhysicTextureName, string DisplayTextureName, BodyType BodyType, float Density)
 		{
@@ -114,7 +114,7 @@ namespace TowerFightLibrary.TowerGameScreen
 		{
 			get
 			{
-				if(FIsInWold)
+				if(FIsInWorld)
 				{
 					return ConvertUnits.ToSimUnits(new Vector2((float)Texture.Width,(float)Texture.Height))*FScale;
 				}
@@ -143,7 +143,7 @@ namespace TowerFightLibrary.TowerGameScreen
 		{
 			// Sprites tagged other than Play1 are tinted green to mark the second player.
 			FScreenMgr.SpriteBatch.Draw(Texture, ConvertUnits.ToDisplayUnits(FBody.Position), null, Tag==null || Tag.ToString()=="Play1"?Color.White:(Color.FromNonPremultiplied(100,255,180,255)) ,FBody.Rotation,
-												Origin, FIsInWold?this.FScale:this.FScale*FSmallScale, SpriteEffects.None, 0f);
+												Origin, FIsInWorld?this.FScale:this.FScale*FSmallScale, SpriteEffects.None, 0f);
 		}
 	}
 }

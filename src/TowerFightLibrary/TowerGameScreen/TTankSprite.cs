@@ -23,7 +23,7 @@ namespace TowerFightLibrary.TowerGameScreen
 		const string FRightToLeftTextureName="Objects/cannon2";
 		List<TSpriteEx> FBullets=new List<TSpriteEx>();
 		int FFireInterval=2000;
-		int FCanonPower=135;
+		int FCannonPower=135;
 		SoundEffectEx FCannonSound;
 		public int FireInterval
 		{
@@ -89,10 +89,10 @@ namespace TowerFightLibrary.TowerGameScreen
 			CannonBall.LifePeriod=1500;
 			CannonBall.Live();
 			FBullets.Add(CannonBall);
-			Vector2 fv=new Vector2(FCanonPower*(float) Math.Cos(angle),FCanonPower* (float) Math.Sin(angle));
+			Vector2 fv=new Vector2(FCannonPower*(float) Math.Cos(angle),FCannonPower* (float) Math.Sin(angle));
 			CannonBall.Body.ApplyLinearImpulse(fv);
 			// Recoil is half the shot impulse, pushing the cannon the other way.
-			Vector2 fv2=new Vector2(-FCanonPower*0.5f*(float) Math.Cos(angle),-FCanonPower*0.5f* (float) Math.Sin(angle));
+			Vector2 fv2=new Vector2(-FCannonPower*0.5f*(float) Math.Cos(angle),-FCannonPower*0.5f* (float) Math.Sin(angle));
 			Body.ApplyLinearImpulse(fv2);
 		}
 

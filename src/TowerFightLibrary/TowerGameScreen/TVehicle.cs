@@ -20,7 +20,7 @@ namespace TowerFightLibrary.TowerGameScreen
 	public class TVehicle 
 	{
 		private Body FBackWheel;
-		private Body FFrontWhell;
+		private Body FFrontWheel;
 		private Body FMiddleWheel;
 		private Body FCarBody;
 		private World FWorld;
@@ -49,7 +49,7 @@ namespace TowerFightLibrary.TowerGameScreen
 			{
 				// The check is on the back wheel while the front wheel's joint is used.
 				if(FBackWheel.JointList!=null)
-					(FFrontWhell.JointList.Joint as LineJoint).MotorEnabled=true;
+					(FFrontWheel.JointList.Joint as LineJoint).MotorEnabled=true;
 			}
 		}
 
@@ -65,7 +65,7 @@ namespace TowerFightLibrary.TowerGameScreen
 				}
 				else
 				{
-					(FFrontWhell.JointList.Joint as LineJoint).MotorEnabled=false;
+					(FFrontWheel.JointList.Joint as LineJoint).MotorEnabled=false;
 				}
 			}
 			catch
@@ -107,11 +107,11 @@ namespace TowerFightLibrary.TowerGameScreen
 			FMiddleWheel.Position = new Vector2(0f, 0.8f) + FCarBody.Position;
 			FMiddleWheel.Restitution=0.01f;
 
-			FFrontWhell = new Body(World);
-			FFrontWhell.CreateFixture(new CircleShape(1.2f,160f));
-			FFrontWhell.BodyType = BodyType.Dynamic;
-			FFrontWhell.Position = new Vector2(4f, 0.8f) + FCarBody.Position;
-			FFrontWhell.Restitution=0.01f;
+			FFrontWheel = new Body(World);
+			FFrontWheel.CreateFixture(new CircleShape(1.2f,160f));
+			FFrontWheel.BodyType = BodyType.Dynamic;
+			FFrontWheel.Position = new Vector2(4f, 0.8f) + FCarBody.Position;
+			FFrontWheel.Restitution=0.01f;
 			//主动力
 			Vector2 wheelAxis = new Vector2(0f, -1.2f);
 			LineJoint MotorJoint = new LineJoint(FCarBody, FBackWheel,
@@ -138,8 +138,8 @@ namespace TowerFightLibrary.TowerGameScreen
 			World.AddJoint(MiddleMotorJoint);
 
 			//辅动力
-			LineJoint FrontMotorJoint = new LineJoint(FCarBody, FFrontWhell,
-				FFrontWhell.Position, wheelAxis);
+			LineJoint FrontMotorJoint = new LineJoint(FCarBody, FFrontWheel,
+				FFrontWheel.Position, wheelAxis);
 			FrontMotorJoint.MotorEnabled = false;
 
 			FrontMotorJoint.Frequency = springFrequency;
@@ -192,14 +192,14 @@ namespace TowerFightLibrary.TowerGameScreen
 			FScreenMgr.SpriteBatch.Draw(FWheelSprite.Texture, ConvertUnits.ToDisplayUnits(FMiddleWheel.Position), null, dc, FMiddleWheel.Rotation,
 												FWheelSprite.Origin, FScale, SpriteEffects.None, 0f);
 
-			FScreenMgr.SpriteBatch.Draw(FWheelSprite.Texture, ConvertUnits.ToDisplayUnits(FFrontWhell.Position), null, dc, FFrontWhell.Rotation,
+			FScreenMgr.SpriteBatch.Draw(FWheelSprite.Texture, ConvertUnits.ToDisplayUnits(FFrontWheel.Position), null, dc, FFrontWheel.Rotation,
 												FWheelSprite.Origin, FScale, SpriteEffects.None, 0f);
 		}
 		public void Move(float distance)
 		{
 			// Shifts all four bodies the same amount so joints stay unstrained.
 			FCarBody.Position+=new Vector2(distance,0);
-			FFrontWhell.Position+=new Vector2(distance,0);
+			FFrontWheel.Position+=new Vector2(distance,0);
 			FMiddleWheel.Position+=new Vector2(distance,0);
 			FBackWheel.Position+=new Vector2(distance,0);
 		}
