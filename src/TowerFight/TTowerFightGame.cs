@@ -72,9 +72,9 @@ namespace TowerFight
             // The screen passed with the exit entry is required by the call, but the entry is an
             // exit item.
             FMenuScreen.AddMenuItem("MenuItems/exitgame", "MenuItems/exitgame", EntryType.ExitItem, new TowerFightLibrary.TowerGameScreen.TGameDescriptionScreen());
-            BackgroundScreen FBackgroundScreen = new BackgroundScreen(string.Format("V{0}.{1}", Assembly.GetExecutingAssembly().GetName().Version.Major, Assembly.GetExecutingAssembly().GetName().Version.Minor));
-            FBackgroundScreen.ShowVersion = true;
-            ScreenManager.AddScreen(FBackgroundScreen);
+            BackgroundScreen LBackgroundScreen = new BackgroundScreen(string.Format("V{0}.{1}", Assembly.GetExecutingAssembly().GetName().Version.Major, Assembly.GetExecutingAssembly().GetName().Version.Minor));
+            LBackgroundScreen.ShowVersion = true;
+            ScreenManager.AddScreen(LBackgroundScreen);
             ScreenManager.AddScreen(FMenuScreen);
             FMenuLoaded = true;
         }
@@ -116,9 +116,9 @@ namespace TowerFight
 
         void AddLogoScreen()
         {
-            TowerFightGame.GarritroLogoScreen FLogoScreen = new TowerFightGame.GarritroLogoScreen();
-            ScreenManager.AddScreen(FLogoScreen);
-            FLogoScreen.OnScreenExit += delegate (object sender) { FMenuScreen.StartAnim(); };
+            TowerFightGame.GarritroLogoScreen LLogoScreen = new TowerFightGame.GarritroLogoScreen();
+            ScreenManager.AddScreen(LLogoScreen);
+            LLogoScreen.OnScreenExit += delegate (object sender) { FMenuScreen.StartAnim(); };
         }
 
         protected override void Draw(GameTime gameTime)

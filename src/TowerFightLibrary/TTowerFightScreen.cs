@@ -463,14 +463,14 @@ namespace TowerFightLibrary
             foreach (Match match in matchCollection)
             {
                 TSpriteEx sprite = null;
-                string value = match.Groups["name"].Value;
-                if (value == "cannon2")
+                string name = match.Groups["name"].Value;
+                if (name == "cannon2")
                 {
                     sprite = new TTankSprite(World, ScreenManager, TObjectDirection.RightToLeft, 1.2f);
                 }
                 else
                 {
-                    sprite = new TSpriteEx(World, ScreenManager, string.Format("Objects/{0}", value), string.Format("Objects/{0}", value), BodyType.Dynamic, 0.6f);
+                    sprite = new TSpriteEx(World, ScreenManager, string.Format("Objects/{0}", name), string.Format("Objects/{0}", name), BodyType.Dynamic, 0.6f);
                 }
                 sprite.Tag = "Play2";
                 // The schemes are written with a dot, whatever the phone's culture.
@@ -758,17 +758,17 @@ namespace TowerFightLibrary
             // checks, placing pieces and the result line.
             FWorldRangeMin = Camera.ConvertScreenToWorld(new Vector2(0f, 0f));
             this.FWorldRangeMax = Camera.ConvertScreenToWorld(new Vector2((float)ScreenManager.GraphicsDevice.Viewport.Width, (float)ScreenManager.GraphicsDevice.Viewport.Height));
-            string value = "";
+            string suffix = "";
             if (!TUserPhoneState.IsChinese)
             {
-                value = "2";
+                suffix = "2";
             }
-            FConstruction1 = ScreenManager.Content.Load<Texture2D>("Images/construction1" + value);
-            FConstruction2 = ScreenManager.Content.Load<Texture2D>("Images/construction2" + value);
-            FAttackStart = ScreenManager.Content.Load<Texture2D>("Images/attackstart" + value);
-            FPlay1Win = ScreenManager.Content.Load<Texture2D>("Images/play1win" + value);
-            FPlay2Win = ScreenManager.Content.Load<Texture2D>("Images/play2win" + value);
-            FPlayDraw = ScreenManager.Content.Load<Texture2D>("Images/playdraw" + value);
+            FConstruction1 = ScreenManager.Content.Load<Texture2D>("Images/construction1" + suffix);
+            FConstruction2 = ScreenManager.Content.Load<Texture2D>("Images/construction2" + suffix);
+            FAttackStart = ScreenManager.Content.Load<Texture2D>("Images/attackstart" + suffix);
+            FPlay1Win = ScreenManager.Content.Load<Texture2D>("Images/play1win" + suffix);
+            FPlay2Win = ScreenManager.Content.Load<Texture2D>("Images/play2win" + suffix);
+            FPlayDraw = ScreenManager.Content.Load<Texture2D>("Images/playdraw" + suffix);
             FVictoryFlag = ScreenManager.Content.Load<Texture2D>("Common/red-flag");
             FGrayFlag = ScreenManager.Content.Load<Texture2D>("Common/grayflag");
             FClipSound = new SoundEffectEx("Sounds/applause.wav");
@@ -863,30 +863,30 @@ namespace TowerFightLibrary
             }
             if (FPlayMode == TPlayMode.PlayerVsComputer)
             {
-                int index = FRandom.Next(FTowerSchemes.Count);
-                LoadFromEditor(index);
+                int schemeIndex = FRandom.Next(FTowerSchemes.Count);
+                LoadFromEditor(schemeIndex);
             }
             else if (FPlayMode == TPlayMode.Campaign)
             {
-                int index2 = 0;
+                int schemeIndex = 0;
                 // A stage past the end of Player2Data falls back to a random scheme.
                 if (FStage.CurrentStage < FStage.Data.Player2Data.Length)
                 {
-                    index2 = FStage.Data.Player2Data[FStage.CurrentStage];
+                    schemeIndex = FStage.Data.Player2Data[FStage.CurrentStage];
                 }
                 else
                 {
-                    index2 = FRandom.Next(FTowerSchemes.Count);
+                    schemeIndex = FRandom.Next(FTowerSchemes.Count);
                 }
-                LoadFromEditor(index2);
+                LoadFromEditor(schemeIndex);
             }
             else
             {
                 foreach (int objectIndex in list)
                 {
                     TSpriteEx sprite = null;
-                    string text = FCommonThings[objectIndex];
-                    if (text == "tank")
+                    string name = FCommonThings[objectIndex];
+                    if (name == "tank")
                     {
                         sprite = new TTankSprite(World, ScreenManager, TObjectDirection.RightToLeft, 1.2f);
                     }
@@ -894,19 +894,19 @@ namespace TowerFightLibrary
                     {
                         // Player 2's special shapes swap the "1" and "2" suffix. This is done only
                         // in PvP, where both sides draw from the same list.
-                        if (FSpecialThings.Contains(text))
+                        if (FSpecialThings.Contains(name))
                         {
-                            char c = text[text.Length - 1];
+                            char c = name[name.Length - 1];
                             if (c == '1')
                             {
-                                text = text.Substring(0, text.Length - 1) + "2";
+                                name = name.Substring(0, name.Length - 1) + "2";
                             }
                             else if (c == '2')
                             {
-                                text = text.Substring(0, text.Length - 1) + "1";
+                                name = name.Substring(0, name.Length - 1) + "1";
                             }
                         }
-                        sprite = new TSpriteEx(World, ScreenManager, string.Format("Objects/{0}", text), string.Format("Objects/{0}", text), BodyType.Dynamic, 0.6f);
+                        sprite = new TSpriteEx(World, ScreenManager, string.Format("Objects/{0}", name), string.Format("Objects/{0}", name), BodyType.Dynamic, 0.6f);
                     }
                     sprite.Tag = "Play2";
                     sprite.Body.Position = Camera.ConvertScreenToWorld(new Vector2((float)offsetX + sprite.Texture.Width * sprite.Scale * sprite.SmallScale / 2f + 20f, (float)offsetY + sprite.Texture.Height * sprite.Scale * sprite.SmallScale / 2f));
@@ -1336,12 +1336,12 @@ namespace TowerFightLibrary
                         ScreenManager.SpriteBatch.Draw(FConstruction1, textPos, Color.FromNonPremultiplied(255, 255, 255, 150));
                         textPos += new Vector2(95f, 2f);
                         ScreenManager.SpriteBatch.DrawString(quartzFont, text, textPos, white);
-                        string text2 = "You can drag and move the objects to build your tower.\r\nTap the object to rotate it.";
+                        string hint = "You can drag and move the objects to build your tower.\r\nTap the object to rotate it.";
                         if (FPlayMode == TPlayMode.PlayerVsPlayer)
                         {
-                            text2 += "\r\nTwo players can build their each tower at same time.";
+                            hint += "\r\nTwo players can build their each tower at same time.";
                         }
-                        ScreenManager.SpriteBatch.DrawString(ScreenManager.Fonts.VersionFont, text2, new Vector2(200f, 200f), Color.White);
+                        ScreenManager.SpriteBatch.DrawString(ScreenManager.Fonts.VersionFont, hint, new Vector2(200f, 200f), Color.White);
                         break;
                     }
                 case TGameStatus.Fighting:

@@ -159,16 +159,16 @@ namespace TowerFightLibrary.GameScreen
         /// </summary>
         public virtual void Draw()
         {
-            float X=0.5f, y=0.3f;
-            X += ConvertUnits.ToSimUnits(FOffset);
+            float player1X=0.5f, y=0.3f;
+            player1X += ConvertUnits.ToSimUnits(FOffset);
             // Player 1 stacks are laid out from the left edge going right, and player 2 stacks
             // from the right edge going left. Both start half a sim unit in from the edge and are
             // shifted by FOffset.
-            float XX = ConvertUnits.ToSimUnits(FScrnMgr.GraphicsDevice.Viewport.Width) - 0.5f + ConvertUnits.ToSimUnits(FOffset);
+            float player2X = ConvertUnits.ToSimUnits(FScrnMgr.GraphicsDevice.Viewport.Width) - 0.5f + ConvertUnits.ToSimUnits(FOffset);
             FScrnMgr.SpriteBatch.Draw(FDisplayTexture, FRectangle, Color.White);
             foreach (KeyValuePair<string, List<TSpriteEx>> item in FBlocks)
             {
-                Vector2 hh = item.Value[0].Size;
+                Vector2 size = item.Value[0].Size;
                 // Each stack is centred vertically in the box rectangle, using the scaled texture
                 // height.
                 y = ConvertUnits.ToSimUnits((FRectangle.Height - item.Value[0].Texture.Height * item.Value[0].SmallScale) / 2);
@@ -179,16 +179,16 @@ namespace TowerFightLibrary.GameScreen
                     // ending, so a Tag ending in neither Play1 nor Play2 leaves the block where it
                     // is.
                     if (item.Key.EndsWith("Play1"))
-                        block.Body.Position = new Vector2(X + hh.X / 2, y + hh.Y / 2);
+                        block.Body.Position = new Vector2(player1X + size.X / 2, y + size.Y / 2);
                     else if (item.Key.EndsWith("Play2"))
-                        block.Body.Position = new Vector2(XX - hh.X / 2, y + hh.Y / 2);
+                        block.Body.Position = new Vector2(player2X - size.X / 2, y + size.Y / 2);
                 }
                 item.Value[0].Draw();
                 FScrnMgr.SpriteBatch.DrawString(FScrnMgr.Fonts.QuartzFont, String.Format("{0}", item.Value.Count), ConvertUnits.ToDisplayUnits(item.Value[0].Body.Position), Color.NavajoWhite);
                 if (item.Key.EndsWith("Play1"))
-                    X += hh.X + ConvertUnits.ToSimUnits(FBlockSpace);
+                    player1X += size.X + ConvertUnits.ToSimUnits(FBlockSpace);
                 else if (item.Key.EndsWith("Play2"))
-                    XX -= hh.X + ConvertUnits.ToSimUnits(FBlockSpace);
+                    player2X -= size.X + ConvertUnits.ToSimUnits(FBlockSpace);
             }
             FScrnMgr.SpriteBatch.Draw(FBoxBorderTexture, FRectangle, Color.White);
         }

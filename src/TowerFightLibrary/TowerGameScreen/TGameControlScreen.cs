@@ -114,20 +114,20 @@ public class TGameControlScreen : PhysicsGameScreen
 			// Forces a collection between rounds, after the previous fight screen has gone.
 			GC.Collect();
 			// Wins needed to take the match: 2 of 3, 3 of 5 or 4 of 7; any other rule keeps 2.
-			int maxv=2;
+			int winsNeeded=2;
 			switch(TTowerGameOptions.GameRule)
 			{
 				case TGameRule.ThreeForTwo:
-					maxv=2;
+					winsNeeded=2;
 					break;
 				case TGameRule.FiveForThree:
-					maxv=3;
+					winsNeeded=3;
 					break;
 				case TGameRule.SevenForFour:
-					maxv=4;
+					winsNeeded=4;
 					break;
 			}
-			if(TTowerFightScreen.FPlayer1Victory>=maxv|| TTowerFightScreen.FPlayer2Victory>=maxv)
+			if(TTowerFightScreen.FPlayer1Victory>=winsNeeded|| TTowerFightScreen.FPlayer2Victory>=winsNeeded)
 			{
 				MessageBoxScreen rmsg=null;
 				if(TowerFightLibrary.GameScreen.TUserPhoneState.IsChinese)

@@ -69,22 +69,22 @@ namespace TowerFightLibrary.TowerGameScreen
 		private void InitByTextureName(World World, string PhysicTextureName, string DisplayTextureName, BodyType BodyType, float Density)
 		{
 			FName=PhysicTextureName;
-			Texture2D ddt= FScreenMgr.Content.Load<Texture2D>(DisplayTextureName);
-			Texture2D apt=FScreenMgr.Content.Load<Texture2D>(PhysicTextureName);
-			uint[] data=new uint[apt.Width*apt.Height];
-			apt.GetData(data);
+			Texture2D displayTexture= FScreenMgr.Content.Load<Texture2D>(DisplayTextureName);
+			Texture2D physicTexture=FScreenMgr.Content.Load<Texture2D>(PhysicTextureName);
+			uint[] data=new uint[physicTexture.Width*physicTexture.Height];
+			physicTexture.GetData(data);
 			// Builds the collision outline from the physics texture's opaque pixels, then shifts
 			// it so the centroid sits at the origin.
-			Vertices dp2=PolygonTools.CreatePolygon(data,apt.Width,false);
-			Vector2 centroid=-dp2.GetCentroid();
-			dp2.Translate(ref centroid);
+			Vertices outline=PolygonTools.CreatePolygon(data,physicTexture.Width,false);
+			Vector2 centroid=-outline.GetCentroid();
+			outline.Translate(ref centroid);
 			// The draw origin is the centroid, so the image turns about the same point as the
 			// body.
 			Vector2 origin=-centroid;
 			// Create the main body.
 			// Simplify and create a group of convex polygons from the texture.
 			
-			Vertices simple=SimplifyTools.ReduceByDistance(dp2,4.0f);
+			Vertices simple=SimplifyTools.ReduceByDistance(outline,4.0f);
 			// Farseer fixtures must be convex, so the reduced outline is split into convex pieces.
 			List<Vertices> verticeList =FarseerPhysics.Common.Decomposition.BayazitDecomposer.ConvexPartition(simple);
 			float sc=1.0f;
@@ -102,7 +102,7 @@ namespace TowerFightLibrary.TowerGameScreen
 			FBody.BodyType=BodyType;
 			FBody.ContainerSprite=this;
 			this.Origin=origin;
-			this.Texture=ddt;
+			this.Texture=displayTexture;
 			FScale=sc;
 		}
 		public Body Body

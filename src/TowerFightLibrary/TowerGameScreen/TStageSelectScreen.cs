@@ -390,7 +390,7 @@ namespace TowerFightLibrary.TowerGameScreen {
         // 退出战斗退出征服之旅幕屏，出现征服之旅结果对话框
         private void tfs_OnExitScreen(object sender, TGameResult gameresult) {
             // 获胜局数，胜利条件
-            int Winner = 3;
+            int winsNeeded = 3;
 
             // 缓存controlAI部队配置
             TTowerGameStage StageData = (sender as TTowerFightScreen).Stage;
@@ -402,28 +402,28 @@ namespace TowerFightLibrary.TowerGameScreen {
             // 5选3，7选4，3选2
             switch (StageData.Data.GameRule) {
                 case TGameRule.FiveForThree:
-                    Winner = 3;
+                    winsNeeded = 3;
                     break;
                 case TGameRule.SevenForFour:
-                    Winner = 4;
+                    winsNeeded = 4;
                     break;
                 case TGameRule.ThreeForTwo:
-                    Winner = 2;
+                    winsNeeded = 2;
                     break;
             }
 
             // If this stage has no Player1Data entries and neither side has reached the win count,
             // the series is given to player 2. That ends it here instead of starting another
             // match.
-            if (TTowerFightScreen.FPlayer1Victory < Winner && TTowerFightScreen.FPlayer2Victory < Winner && StageData.Data.Player1Data.Length == 0) {
-                TTowerFightScreen.FPlayer2Victory = Winner;
+            if (TTowerFightScreen.FPlayer1Victory < winsNeeded && TTowerFightScreen.FPlayer2Victory < winsNeeded && StageData.Data.Player1Data.Length == 0) {
+                TTowerFightScreen.FPlayer2Victory = winsNeeded;
             }
 
             // 挑战成功还是失败的判断
-            if (TTowerFightScreen.FPlayer1Victory >= Winner) {
+            if (TTowerFightScreen.FPlayer1Victory >= winsNeeded) {
                 ShowStageResult(StageData);
             }
-            else if (TTowerFightScreen.FPlayer2Victory >= Winner) {
+            else if (TTowerFightScreen.FPlayer2Victory >= winsNeeded) {
                 ShowStageResult(StageData);
             }
             else {

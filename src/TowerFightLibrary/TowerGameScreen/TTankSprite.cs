@@ -17,8 +17,8 @@ namespace TowerFightLibrary.TowerGameScreen
 	public class TTankSprite:TSpriteEx
 	{
 		private TObjectDirection FTankType;
-		float FFireDegree;
-		float FPosDegree;
+		float FFireAngle;
+		float FMuzzleAngle;
 		const string FLeftToRightTextureName="Objects/cannon";
 		const string FRightToLeftTextureName="Objects/cannon2";
 		List<TSpriteEx> FBullets=new List<TSpriteEx>();
@@ -42,13 +42,13 @@ namespace TowerFightLibrary.TowerGameScreen
 				{
 					// Angles in radians; a left cannon fires about 0.51 below its rotation, a
 					// right one mirrored.
-					FFireDegree=0.51f;
-					FPosDegree=-0.8f;
+					FFireAngle=0.51f;
+					FMuzzleAngle=-0.8f;
 				}
 				else
 				{
-					FFireDegree=2.6f;
-					FPosDegree=-2.3400002f;
+					FFireAngle=2.6f;
+					FMuzzleAngle=-2.3400002f;
 				}
 			}
 		}
@@ -76,8 +76,8 @@ namespace TowerFightLibrary.TowerGameScreen
 		{
 			FCannonSound.Play();
 			TSpriteEx CannonBall=new TSpriteEx(FWorld,ScreenMgr,"Objects/cannonBall","Objects/cannonBall",BodyType.Dynamic,4f);
-			float angle=Body.Rotation- FFireDegree;
-			float posangle=FPosDegree;
+			float angle=Body.Rotation- FFireAngle;
+			float posangle=FMuzzleAngle;
 			// The ball appears half the texture width from the centre, at the muzzle angle.
 			CannonBall.Body.Position=Body.Position + 
 				ConvertUnits.ToSimUnits(new Vector2((float) (Texture.Width/2.0f*Math.Cos(Body.Rotation+posangle)), 

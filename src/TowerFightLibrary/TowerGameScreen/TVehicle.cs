@@ -77,9 +77,8 @@ namespace TowerFightLibrary.TowerGameScreen
 			FScreenMgr=ScreenMgr;
 			FWorld=World;
 			float springFrequency = 8.5f;
-			float springDamping = 5f;
-			// Name aside, 0.85 is used as the joint damping ratio.
-			float mweelSpringFrequency=0.85f;
+			float motorSpringFrequency = 5f;
+			float wheelDampingRatio=0.85f;
 			FDirection=dir;
 			// Create the main body
 
@@ -120,9 +119,9 @@ namespace TowerFightLibrary.TowerGameScreen
 			MotorJoint.MaxMotorTorque=2000f;
 			// Placeholder speed; the speed argument replaces it below for left-to-right vehicles.
 			MotorJoint.MotorSpeed=(FDirection==TObjectDirection.LeftToRight?2.5f:-2.5f);
-			// Name aside, the drive joint gets 5 Hz and the others 8.5 Hz, so it is softer.
-			MotorJoint.Frequency = springDamping;
-			MotorJoint.DampingRatio = mweelSpringFrequency;
+			// The drive joint gets 5 Hz and the others 8.5 Hz, so it is softer.
+			MotorJoint.Frequency = motorSpringFrequency;
+			MotorJoint.DampingRatio = wheelDampingRatio;
 			World.AddJoint(MotorJoint);
 
 			//次动力
@@ -134,7 +133,7 @@ namespace TowerFightLibrary.TowerGameScreen
 			MiddleMotorJoint.MaxMotorTorque=2000f;
 
 			MiddleMotorJoint.Frequency = springFrequency;
-			MiddleMotorJoint.DampingRatio = mweelSpringFrequency;
+			MiddleMotorJoint.DampingRatio = wheelDampingRatio;
 			World.AddJoint(MiddleMotorJoint);
 
 			//辅动力
@@ -145,7 +144,7 @@ namespace TowerFightLibrary.TowerGameScreen
 			FrontMotorJoint.Frequency = springFrequency;
 			FrontMotorJoint.MaxMotorTorque=2000f;
 
-			FrontMotorJoint.DampingRatio = mweelSpringFrequency;
+			FrontMotorJoint.DampingRatio = wheelDampingRatio;
 			World.AddJoint(FrontMotorJoint);
 			// Only the driving wheel gets the requested speed; for right-to-left, speed should
 			// usually be negative.
