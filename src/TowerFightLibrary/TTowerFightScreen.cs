@@ -21,8 +21,7 @@ namespace TowerFightLibrary
     public class TTowerFightScreen : PhysicsGameScreen
     {
         /// <summary>
-        /// Tap rotation steps by this value (about a quarter of pi, 45 degrees), but HandleInput
-        /// writes the literal 0.785 rather than this constant, so change both together.
+        /// Tap rotation steps by this value (about a quarter of pi, 45 degrees).
         /// </summary>
         private const float QuarterPi = 0.785f;
         /// <summary>
@@ -1008,8 +1007,8 @@ namespace TowerFightLibrary
                 case TGameStatus.Construction:
                     {
                         TimeSpan elapsed = DateTime.Now - FBeginTime;
-                        // 25 seconds of building, matching the construction time constants.
-                        if (elapsed.TotalSeconds >= 25.0)
+                        // Both players build at the same time, for the construction time.
+                        if (elapsed.TotalSeconds >= FPlay1ConstructionTime)
                         {
                             GameStatus = TGameStatus.Fighting;
                         }
@@ -1019,8 +1018,8 @@ namespace TowerFightLibrary
                     {
                         TimeSpan elapsed = DateTime.Now - FBeginTime;
                         // After 10 seconds, if both cars have about stopped and no tank is still
-                        // active, the start time is pushed back 25 seconds so the fight ends on
-                        // this frame.
+                        // active, the start time is pushed back the fighting time so the fight ends
+                        // on this frame.
                         if (elapsed.TotalSeconds > 10.0 && Math.Abs(FLeftCar.CarBody.LinearVelocity.X) < 0.003f && Math.Abs(FRightCar.CarBody.LinearVelocity.X) < 0.003f)
                         {
                             bool hasActiveTank = false;
@@ -1034,7 +1033,7 @@ namespace TowerFightLibrary
                             }
                             if (!hasActiveTank)
                             {
-                                FBeginTime = DateTime.Now.AddSeconds(-25.0);
+                                FBeginTime = DateTime.Now.AddSeconds(-FFightingTime);
                             }
                         }
                         elapsed = DateTime.Now - FBeginTime;
@@ -1060,7 +1059,7 @@ namespace TowerFightLibrary
                             // ends at once in the same way.
                             if (player1Count * player2Count == 0)
                             {
-                                FBeginTime = DateTime.Now.AddSeconds(-25.0);
+                                FBeginTime = DateTime.Now.AddSeconds(-FFightingTime);
                             }
                         }
                         // Tanks that have left the world bounds or dropped below the ground stop
@@ -1077,7 +1076,7 @@ namespace TowerFightLibrary
                             }
                         }
                         elapsed = DateTime.Now - FBeginTime;
-                        if (elapsed.TotalSeconds >= 25.0)
+                        if (elapsed.TotalSeconds >= FFightingTime)
                         {
                             GameStatus = TGameStatus.FightComplete;
                         }
@@ -1088,7 +1087,7 @@ namespace TowerFightLibrary
                         TimeSpan elapsed = DateTime.Now - FBeginTime;
                         // The result shows for 5 seconds. The theme is stopped after the status is
                         // set, because the Construction setter starts it again.
-                        if (elapsed.TotalSeconds >= 5.0)
+                        if (elapsed.TotalSeconds >= FShowResultTime)
                         {
                             GameStatus = TGameStatus.Construction;
                             FThemeSound.Stop();
@@ -1210,15 +1209,15 @@ namespace TowerFightLibrary
                                 FBlockBox.AddBlock(blockSprite);
                             }
                             // The finger moving less than 0.5 units between press and release
-                            // counts as a tap and turns the piece by one 0.785 step. At rotation
+                            // counts as a tap and turns the piece by one QuarterPi step. At rotation
                             // 1.57 the index rounds to 2 and the new rotation is 3 × 0.785 = 2.355.
                             // Past index 7 (about 2π) it wraps to 0.
                             if (blockSprite.IsInWorld && Vector2.Distance(worldPosition, FCapturedObjs[touchLocation.Id].OriginPos) < 0.5f)
                             {
-                                int quarterTurns = (int)Math.Round((double)(FCapturedObjs[touchLocation.Id].Sprite.Body.Rotation / 0.785f));
+                                int quarterTurns = (int)Math.Round((double)(FCapturedObjs[touchLocation.Id].Sprite.Body.Rotation / QuarterPi));
                                 if (quarterTurns <= 7)
                                 {
-                                    FCapturedObjs[touchLocation.Id].Sprite.Body.Rotation = (float)(quarterTurns + 1) * 0.785f;
+                                    FCapturedObjs[touchLocation.Id].Sprite.Body.Rotation = (float)(quarterTurns + 1) * QuarterPi;
                                 }
                                 else
                                 {
@@ -1330,8 +1329,9 @@ namespace TowerFightLibrary
                             Vector2 position = new Vector2((float)(ScreenManager.GraphicsDevice.Viewport.Width / 2 - 40), (float)(ScreenManager.GraphicsDevice.Viewport.Height - 40));
                             ScreenManager.SpriteBatch.DrawString(ScreenManager.Fonts.VersionFont, "Stage " + FStage.Name, position, Color.FloralWhite);
                         }
-                        // Remaining build seconds, 25 minus the whole seconds elapsed.
-                        text = string.Format("{0}", 25 - (int)(DateTime.Now - FBeginTime).TotalSeconds);
+                        // Remaining build seconds, the construction time minus the whole seconds
+                        // elapsed.
+                        text = string.Format("{0}", FPlay1ConstructionTime - (int)(DateTime.Now - FBeginTime).TotalSeconds);
                         textPos = new Vector2((ScreenManager.GraphicsDevice.Viewport.Width - FConstruction1.Width) / 2f, (float)(FObjectBoxPos.Height + 15));
                         ScreenManager.SpriteBatch.Draw(FConstruction1, textPos, Color.FromNonPremultiplied(255, 255, 255, 150));
                         textPos += new Vector2(95f, 2f);
