@@ -34,13 +34,11 @@ namespace TowerFight
             // DesktopGL asks for 32 samples before the device exists, which Mesa's GL refuses.
             _graphics.PreferMultiSampling = true;
 #endif
-            {
-                _graphics.PreferredBackBufferWidth = 1024;
-                // Height keeps the window's aspect ratio at a fixed width of 1024, e.g. a
-                // 1920x1080 window gives 1080*1024/1920 = 576. Integer division drops any
-                // fraction.
-                _graphics.PreferredBackBufferHeight = Window.ClientBounds.Height * _graphics.PreferredBackBufferWidth / Window.ClientBounds.Width;
-            };
+            _graphics.PreferredBackBufferWidth = 1024;
+            // Height keeps the window's aspect ratio at a fixed width of 1024, e.g. a
+            // 1920x1080 window gives 1080*1024/1920 = 576. Integer division drops any
+            // fraction.
+            _graphics.PreferredBackBufferHeight = Window.ClientBounds.Height * _graphics.PreferredBackBufferWidth / Window.ClientBounds.Width;
             _graphics.SupportedOrientations = Microsoft.Xna.Framework.DisplayOrientation.LandscapeLeft;
             // 24 display pixels per simulation unit. Changing it rescales every physics body
             // against the drawn sprites.

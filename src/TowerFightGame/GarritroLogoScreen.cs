@@ -37,7 +37,7 @@ namespace TowerFightGame
                 FScale += 0.002f;
 
                 // 计算logo pos
-                FLogoPos = FLogoPos = new Vector2((ScreenManager.GraphicsDevice.Viewport.Width - FLogo.Width * FScale) / 2, (ScreenManager.GraphicsDevice.Viewport.Height - FLogo.Height * FScale) / 2 - 20);
+                FLogoPos = new Vector2((ScreenManager.GraphicsDevice.Viewport.Width - FLogo.Width * FScale) / 2, (ScreenManager.GraphicsDevice.Viewport.Height - FLogo.Height * FScale) / 2 - 20);
             }
 
             // The exit is timed by the clock, not by the zoom, so on a slow device the logo may

@@ -499,8 +499,8 @@ namespace TowerFightLibrary
         /// </summary>
         private int SpriteExCompare(TSpriteEx a, TSpriteEx b)
         {
-            float ratioA = (float)(1.0 * (double)a.Texture.Width / (double)a.Texture.Height);
-            float ratioB = (float)(1.0 * (double)b.Texture.Width / (double)b.Texture.Height);
+            float ratioA = (float)((double)a.Texture.Width / a.Texture.Height);
+            float ratioB = (float)((double)b.Texture.Width / b.Texture.Height);
             if (a.Texture.Width == 243)
             {
                 return 1;
@@ -656,8 +656,7 @@ namespace TowerFightLibrary
                 bottom = FLeftCar.Position.Y - 1f;
             }
             FGameResult.Result = new Vector2(left, bottom);
-            TimeSpan calculateTime = DateTime.Now - startTime;
-            FCalculateTime = calculateTime;
+            FCalculateTime = DateTime.Now - startTime;
         }
 
         /// <summary>
@@ -746,8 +745,7 @@ namespace TowerFightLibrary
             {
                 if (gameScreen is BackgroundScreen)
                 {
-                    int currBackground = DateTime.Now.Millisecond % 5;
-                    (gameScreen as BackgroundScreen).CurrBackground = currBackground;
+                    (gameScreen as BackgroundScreen).CurrBackground = DateTime.Now.Millisecond % 5;
                 }
             }
             // Positive Y gravity matches this screen's world, where Y grows downward.
@@ -756,7 +754,7 @@ namespace TowerFightLibrary
             // The world bounds come from the viewport corners and are used for out-of-range
             // checks, placing pieces and the result line.
             FWorldRangeMin = Camera.ConvertScreenToWorld(new Vector2(0f, 0f));
-            this.FWorldRangeMax = Camera.ConvertScreenToWorld(new Vector2((float)ScreenManager.GraphicsDevice.Viewport.Width, (float)ScreenManager.GraphicsDevice.Viewport.Height));
+            FWorldRangeMax = Camera.ConvertScreenToWorld(new Vector2(ScreenManager.GraphicsDevice.Viewport.Width, ScreenManager.GraphicsDevice.Viewport.Height));
             string suffix = "";
             if (!TUserPhoneState.IsChinese)
             {
@@ -777,8 +775,8 @@ namespace TowerFightLibrary
             FThemeSound = new SoundEffectEx("Sounds/music1.mp3");
             FBackBtnClickSound = new SoundEffectEx("Sounds/space.wav");
             FPausedSound = new SoundEffectEx("Sounds/pause.wav");
-            Vector2 groundLeft = Camera.ConvertScreenToWorld(new Vector2(-100f, (float)(ScreenManager.GraphicsDevice.Viewport.Height - 30)));
-            Vector2 groundRight = Camera.ConvertScreenToWorld(new Vector2((float)(ScreenManager.GraphicsDevice.Viewport.Width + 100), (float)(ScreenManager.GraphicsDevice.Viewport.Height - 30)));
+            Vector2 groundLeft = Camera.ConvertScreenToWorld(new Vector2(-100f, ScreenManager.GraphicsDevice.Viewport.Height - 30));
+            Vector2 groundRight = Camera.ConvertScreenToWorld(new Vector2(ScreenManager.GraphicsDevice.Viewport.Width + 100, ScreenManager.GraphicsDevice.Viewport.Height - 30));
             // Ground edge sits 30 pixels above the screen bottom and is extended 1000 units past
             // both sides, so anything that drops catches it. Its collision handler destroys tagged
             // pieces that touch it.
@@ -842,8 +840,8 @@ namespace TowerFightLibrary
                     sprite = new TSpriteEx(World, ScreenManager, string.Format("Objects/{0}", name), string.Format("Objects/{0}", name), BodyType.Dynamic, 0.6f);
                 }
                 sprite.Tag = "Play1";
-                float simUnits = ConvertUnits.ToSimUnits(((float)FObjectBoxPos.Height - sprite.Texture.Height * sprite.SmallScale) / 2f);
-                sprite.Body.Position = Camera.ConvertScreenToWorld(new Vector2((float)offsetX + sprite.Texture.Width * sprite.Scale * sprite.SmallScale / 2f + 20f, simUnits + (float)(FObjectBoxPos.Height / 2)));
+                float simUnits = ConvertUnits.ToSimUnits((FObjectBoxPos.Height - sprite.Texture.Height * sprite.SmallScale) / 2f);
+                sprite.Body.Position = Camera.ConvertScreenToWorld(new Vector2(offsetX + sprite.Texture.Width * sprite.Scale * sprite.SmallScale / 2f + 20f, simUnits + FObjectBoxPos.Height / 2));
                 FBlocks.Add(sprite);
                 offsetX += (int)(sprite.Texture.Width * sprite.Scale * sprite.SmallScale) + 20;
             }
@@ -908,7 +906,7 @@ namespace TowerFightLibrary
                         sprite = new TSpriteEx(World, ScreenManager, string.Format("Objects/{0}", name), string.Format("Objects/{0}", name), BodyType.Dynamic, 0.6f);
                     }
                     sprite.Tag = "Play2";
-                    sprite.Body.Position = Camera.ConvertScreenToWorld(new Vector2((float)offsetX + sprite.Texture.Width * sprite.Scale * sprite.SmallScale / 2f + 20f, (float)offsetY + sprite.Texture.Height * sprite.Scale * sprite.SmallScale / 2f));
+                    sprite.Body.Position = Camera.ConvertScreenToWorld(new Vector2(offsetX + sprite.Texture.Width * sprite.Scale * sprite.SmallScale / 2f + 20f, offsetY + sprite.Texture.Height * sprite.Scale * sprite.SmallScale / 2f));
                     FBlocks.Add(sprite);
                     offsetX += (int)(sprite.Texture.Width * sprite.Scale * sprite.SmallScale) + 20;
                 }
@@ -923,7 +921,7 @@ namespace TowerFightLibrary
             FBackButton = new TDalvizaTexture2D("backbtn");
             FBackButton.Scaled = 1f;
             FBackButton.Texture = ScreenManager.Content.Load<Texture2D>("Images/paubtn");
-            FBackButton.Position = new Vector2((float)((ScreenManager.GraphicsDevice.Viewport.Width - FBackButton.Texture.Width) / 2), 10f);
+            FBackButton.Position = new Vector2((ScreenManager.GraphicsDevice.Viewport.Width - FBackButton.Texture.Width) / 2, 10f);
             FLeftCar = new TVehicle(World, ScreenManager, TObjectDirection.LeftToRight, new Vector2(FPlay1Pos.X, groundLeft.Y - 2f), 80.5f);
             FRightCar = new TVehicle(World, ScreenManager, TObjectDirection.RightToLeft, new Vector2(FPlay2Pos.X, groundLeft.Y - 2f), -80.5f);
             FLeftCar.Tag = "Play1";
@@ -1156,7 +1154,6 @@ namespace TowerFightLibrary
                     Vector2 worldPosition = Camera.ConvertScreenToWorld(position);
                     if (touchLocation.State == TouchLocationState.Pressed)
                     {
-                        worldPosition = Camera.ConvertScreenToWorld(position);
                         TSpriteEx touchedSprite = null;
                         foreach (Fixture fixture in World.TestPointAll(worldPosition))
                         {
@@ -1170,7 +1167,7 @@ namespace TowerFightLibrary
                         {
                             TSpritePosition spritePosition = new TSpritePosition();
                             spritePosition.Sprite = touchedSprite;
-                            spritePosition.OriginPos = new Vector2(worldPosition.X, worldPosition.Y);
+                            spritePosition.OriginPos = worldPosition;
                             FCapturedObjs.Add(touchLocation.Id, spritePosition);
                             FRotatSound.Play();
                         }
@@ -1186,21 +1183,21 @@ namespace TowerFightLibrary
                             {
                                 if (worldPosition.X + FCapturedObjs[touchLocation.Id].Sprite.Size.X / 2f > 0f)
                                 {
-                                    worldPosition.X = 0f - FCapturedObjs[touchLocation.Id].Sprite.Size.X / 2f;
+                                    worldPosition.X = -FCapturedObjs[touchLocation.Id].Sprite.Size.X / 2f;
                                 }
                             }
                             else if (text == "Play2" && worldPosition.X - FCapturedObjs[touchLocation.Id].Sprite.Size.X / 2f < 0f)
                             {
-                                worldPosition.X = 0f + FCapturedObjs[touchLocation.Id].Sprite.Size.X / 2f;
+                                worldPosition.X = FCapturedObjs[touchLocation.Id].Sprite.Size.X / 2f;
                             }
                         }
-                        FCapturedObjs[touchLocation.Id].Sprite.Body.Position = new Vector2(worldPosition.X, worldPosition.Y);
+                        FCapturedObjs[touchLocation.Id].Sprite.Body.Position = worldPosition;
                     }
                     else
                     {
                         if (FCapturedObjs.ContainsKey(touchLocation.Id))
                         {
-                            Vector2 boxBottom = Camera.ConvertScreenToWorld(new Vector2(0f, (float)FObjectBoxPos.Bottom));
+                            Vector2 boxBottom = Camera.ConvertScreenToWorld(new Vector2(0f, FObjectBoxPos.Bottom));
                             TSpriteEx blockSprite = FCapturedObjs[touchLocation.Id].Sprite.Body.ContainerSprite as TSpriteEx;
                             // Released above the box's bottom edge, since smaller Y is higher. The
                             // piece goes back into the box.
@@ -1214,10 +1211,10 @@ namespace TowerFightLibrary
                             // Past index 7 (about 2π) it wraps to 0.
                             if (blockSprite.IsInWorld && Vector2.Distance(worldPosition, FCapturedObjs[touchLocation.Id].OriginPos) < 0.5f)
                             {
-                                int quarterTurns = (int)Math.Round((double)(FCapturedObjs[touchLocation.Id].Sprite.Body.Rotation / QuarterPi));
+                                int quarterTurns = (int)Math.Round(FCapturedObjs[touchLocation.Id].Sprite.Body.Rotation / QuarterPi);
                                 if (quarterTurns <= 7)
                                 {
-                                    FCapturedObjs[touchLocation.Id].Sprite.Body.Rotation = (float)(quarterTurns + 1) * QuarterPi;
+                                    FCapturedObjs[touchLocation.Id].Sprite.Body.Rotation = (quarterTurns + 1) * QuarterPi;
                                 }
                                 else
                                 {
@@ -1317,8 +1314,6 @@ namespace TowerFightLibrary
             ScreenManager.LineBatch.End();
             ScreenManager.SpriteBatch.Begin();
             Vector2 textPos = new Vector2(30f, 55f);
-            SpriteFont quartzFont = ScreenManager.Fonts.QuartzFont;
-            Color white = Color.White;
             string text = "";
             switch (FGameStatus)
             {
@@ -1326,16 +1321,16 @@ namespace TowerFightLibrary
                     {
                         if (FPlayMode == TPlayMode.Campaign)
                         {
-                            Vector2 position = new Vector2((float)(ScreenManager.GraphicsDevice.Viewport.Width / 2 - 40), (float)(ScreenManager.GraphicsDevice.Viewport.Height - 40));
+                            Vector2 position = new Vector2(ScreenManager.GraphicsDevice.Viewport.Width / 2 - 40, ScreenManager.GraphicsDevice.Viewport.Height - 40);
                             ScreenManager.SpriteBatch.DrawString(ScreenManager.Fonts.VersionFont, "Stage " + FStage.Name, position, Color.FloralWhite);
                         }
                         // Remaining build seconds, the construction time minus the whole seconds
                         // elapsed.
                         text = string.Format("{0}", FPlay1ConstructionTime - (int)(DateTime.Now - FBeginTime).TotalSeconds);
-                        textPos = new Vector2((ScreenManager.GraphicsDevice.Viewport.Width - FConstruction1.Width) / 2f, (float)(FObjectBoxPos.Height + 15));
+                        textPos = new Vector2((ScreenManager.GraphicsDevice.Viewport.Width - FConstruction1.Width) / 2f, FObjectBoxPos.Height + 15);
                         ScreenManager.SpriteBatch.Draw(FConstruction1, textPos, Color.FromNonPremultiplied(255, 255, 255, 150));
                         textPos += new Vector2(95f, 2f);
-                        ScreenManager.SpriteBatch.DrawString(quartzFont, text, textPos, white);
+                        ScreenManager.SpriteBatch.DrawString(ScreenManager.Fonts.QuartzFont, text, textPos, Color.White);
                         string hint = "You can drag and move the objects to build your tower.\r\nTap the object to rotate it.";
                         if (FPlayMode == TPlayMode.PlayerVsPlayer)
                         {
@@ -1345,26 +1340,26 @@ namespace TowerFightLibrary
                         break;
                     }
                 case TGameStatus.Fighting:
-                    ScreenManager.SpriteBatch.Draw(FBackButton.Texture, FBackButton.Position - (FBackButton.Scaled - 1f) * new Vector2((float)FBackButton.Texture.Width, (float)FBackButton.Texture.Height) * 0.5f, null, (FBackButton.Scaled == 1f) ? Color.White : Color.FromNonPremultiplied(100, 255, 180, 255), 0f, new Vector2(0f, 0f), FBackButton.Scaled, SpriteEffects.None, 0f);
+                    ScreenManager.SpriteBatch.Draw(FBackButton.Texture, FBackButton.Position - (FBackButton.Scaled - 1f) * new Vector2(FBackButton.Texture.Width, FBackButton.Texture.Height) * 0.5f, null, (FBackButton.Scaled == 1f) ? Color.White : Color.FromNonPremultiplied(100, 255, 180, 255), 0f, new Vector2(0f, 0f), FBackButton.Scaled, SpriteEffects.None, 0f);
                     if ((DateTime.Now - FBeginTime).TotalSeconds < 3.0)
                     {
-                        textPos = new Vector2((float)((ScreenManager.GraphicsDevice.Viewport.Width - FAttackStart.Width) / 2), 70f);
+                        textPos = new Vector2((ScreenManager.GraphicsDevice.Viewport.Width - FAttackStart.Width) / 2, 70f);
                         ScreenManager.SpriteBatch.Draw(FAttackStart, textPos, Color.FromNonPremultiplied(255, 255, 255, 150));
                     }
                     break;
                 case TGameStatus.FightComplete:
                     {
                         Vector2 resultPos = Camera.ConvertWorldToScreen(FGameResult.Result);
-                        Vector2 bannerPos = default(Vector2);
+                        Vector2 bannerPos;
                         // The banner sits 20 pixels above the result line, but never higher than
                         // 20 pixels from the top of the screen.
-                        if (resultPos.Y - (float)FPlay1Win.Height - 20f < 0f)
+                        if (resultPos.Y - FPlay1Win.Height - 20f < 0f)
                         {
-                            bannerPos = new Vector2((float)((ScreenManager.GraphicsDevice.Viewport.Width - FPlay1Win.Width) / 2), 20f);
+                            bannerPos = new Vector2((ScreenManager.GraphicsDevice.Viewport.Width - FPlay1Win.Width) / 2, 20f);
                         }
                         else
                         {
-                            bannerPos = new Vector2((float)((ScreenManager.GraphicsDevice.Viewport.Width - FPlay1Win.Width) / 2), resultPos.Y - (float)FPlay1Win.Height - 20f);
+                            bannerPos = new Vector2((ScreenManager.GraphicsDevice.Viewport.Width - FPlay1Win.Width) / 2, resultPos.Y - FPlay1Win.Height - 20f);
                         }
                         switch (FGameResult.VictoryPlayer)
                         {
@@ -1386,7 +1381,7 @@ namespace TowerFightLibrary
             Vector2 flagPos = new Vector2(10f, 10f);
             if (FGameStatus == TGameStatus.Construction)
             {
-                flagPos.Y = (float)(FObjectBoxPos.Height + 15);
+                flagPos.Y = FObjectBoxPos.Height + 15;
             }
             // Red flags up to each side's win count and grey flags for the rest. Player 2's row is
             // aligned to the right edge.
@@ -1400,9 +1395,9 @@ namespace TowerFightLibrary
                 {
                     ScreenManager.SpriteBatch.Draw(FGrayFlag, flagPos, Color.White);
                 }
-                flagPos += new Vector2((float)(FVictoryFlag.Width + 5), 0f);
+                flagPos += new Vector2(FVictoryFlag.Width + 5, 0f);
             }
-            flagPos = new Vector2((float)(ScreenManager.GraphicsDevice.Viewport.Width - FTotalFight * (FVictoryFlag.Width + 5) - 10), flagPos.Y);
+            flagPos = new Vector2(ScreenManager.GraphicsDevice.Viewport.Width - FTotalFight * (FVictoryFlag.Width + 5) - 10, flagPos.Y);
             for (int i = 0; i < FTotalFight; i++)
             {
                 if (i < FPlayer2Victory)
@@ -1413,7 +1408,7 @@ namespace TowerFightLibrary
                 {
                     ScreenManager.SpriteBatch.Draw(FGrayFlag, flagPos, Color.White);
                 }
-                flagPos += new Vector2((float)(FVictoryFlag.Width + 5), 0f);
+                flagPos += new Vector2(FVictoryFlag.Width + 5, 0f);
             }
             ScreenManager.SpriteBatch.End();
             base.Draw(gameTime);

@@ -135,7 +135,7 @@ namespace FarseerPhysics.SamplesFramework
                 // A release inside the bounds opens the home page. This needs CurrContext to be an
                 // Activity1, or the cast yields null.
                 if (collection[0].State == TouchLocationState.Released && newBounds.Contains(touchPos))
-                    ((TowerFightGame.TowerFightApplication.CurrContext as TowerFightGame.Activity1)).OpenHomePage();
+                    (TowerFightGame.TowerFightApplication.CurrContext as TowerFightGame.Activity1).OpenHomePage();
             }
         }
 

@@ -119,7 +119,6 @@ namespace TowerFightLibrary.GameScreen
                 Vector2 worldPosition = ConvertUnits.ToSimUnits(touchPosition);
                 if (touchLocation.State == TouchLocationState.Pressed)
                 {
-                    worldPosition = ConvertUnits.ToSimUnits(touchPosition);
                     // Hit testing goes through the physics world, so only a block with a body at
                     // the touched point can be picked.
                     Fixture f = FWorld.TestPoint(worldPosition);

@@ -67,10 +67,10 @@ namespace TowerFightLibrary.TowerGameScreen
         private SoundEffectEx FClickSound;
         private Texture2D FOptionBox;
         private List<TOptionItem> FOptions = new List<TOptionItem>();
-        private FarseerPhysics.SamplesFramework.TDalvizaTexture2D FBackButton;
+        private TDalvizaTexture2D FBackButton;
         #endregion
         
-        #region constructure
+        #region constructor
         public TOptionScreen()
         {
             FOptions.Clear();
@@ -210,7 +210,7 @@ namespace TowerFightLibrary.TowerGameScreen
                 }
             }
 
-            FBackButton = new FarseerPhysics.SamplesFramework.TDalvizaTexture2D("backbtn");
+            FBackButton = new TDalvizaTexture2D("backbtn");
             FBackButton.Texture = ScreenManager.Content.Load<Texture2D>("Images/backbtn");
 			// The back button sits 27 pixels in from the left, with its top one and a half texture
 			// heights above the bottom of the screen.
@@ -244,7 +244,7 @@ namespace TowerFightLibrary.TowerGameScreen
 				            // Moving the position back by half of the size increase makes the 1.1
 				            // scale grow around the button's centre. The tint is chosen by
 				            // checking the scale for exactly 1.
-				            ScreenManager.SpriteBatch.Draw(FBackButton.Texture, FBackButton.Position-((FBackButton.Scaled-1)*new Vector2(FBackButton.Texture.Width,FBackButton.Texture.Height)*.5f), null, FBackButton.Scaled==(float)1?Color.White:Color.FromNonPremultiplied(100, 255, 180, 255), 0, new Vector2(0, 0), FBackButton.Scaled, SpriteEffects.None, 0);
+				            ScreenManager.SpriteBatch.Draw(FBackButton.Texture, FBackButton.Position-((FBackButton.Scaled-1)*new Vector2(FBackButton.Texture.Width,FBackButton.Texture.Height)*.5f), null, FBackButton.Scaled==1f?Color.White:Color.FromNonPremultiplied(100, 255, 180, 255), 0, new Vector2(0, 0), FBackButton.Scaled, SpriteEffects.None, 0);
 
             ScreenManager.SpriteBatch.End();
         }

@@ -27,14 +27,12 @@ namespace TowerFightLibrary.TowerGameScreen
 		}
 		public override void HandleInput (FarseerPhysics.SamplesFramework.InputHelper input, Microsoft.Xna.Framework.GameTime gameTime)
 		{
-			Vector2 TouchPosition=Vector2.Zero;
 			TouchLocationState TouchState=TouchLocationState.Invalid;
 
             TouchCollection Tcoll = TouchPanel.GetState();
 			// Only the first touch counts, and any press anywhere closes the screen.
 			if (Tcoll.Count > 0)
 			{
-				TouchPosition = Tcoll[0].Position;
 				TouchState = Tcoll[0].State;
 			}
 

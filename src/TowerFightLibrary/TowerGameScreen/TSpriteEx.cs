@@ -87,9 +87,7 @@ namespace TowerFightLibrary.TowerGameScreen
 			Vertices simple=SimplifyTools.ReduceByDistance(outline,4.0f);
 			// Farseer fixtures must be convex, so the reduced outline is split into convex pieces.
 			List<Vertices> verticeList =FarseerPhysics.Common.Decomposition.BayazitDecomposer.ConvexPartition(simple);
-			float sc=1.0f;
-
-			sc=1f;
+			float sc=1f;
 			// Outline is in pixels; scaling by one pixel in sim units turns it into world units.
 			Vector2 vertScale = new Vector2(ConvertUnits.ToSimUnits(1)) * sc;
 			foreach (Vertices vertices in verticeList)
@@ -116,11 +114,11 @@ namespace TowerFightLibrary.TowerGameScreen
 			{
 				if(FIsInWorld)
 				{
-					return ConvertUnits.ToSimUnits(new Vector2((float)Texture.Width,(float)Texture.Height))*FScale;
+					return ConvertUnits.ToSimUnits(new Vector2(Texture.Width,Texture.Height))*FScale;
 				}
 				else
 				{
-					return ConvertUnits.ToSimUnits(new Vector2((float)Texture.Width,(float)Texture.Height))*FSmallScale;
+					return ConvertUnits.ToSimUnits(new Vector2(Texture.Width,Texture.Height))*FSmallScale;
 				}
 			}
 		

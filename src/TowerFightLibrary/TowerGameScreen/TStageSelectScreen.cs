@@ -316,7 +316,7 @@ namespace TowerFightLibrary.TowerGameScreen {
                     TDalvizaTexture2D texture = stage.Tag as TDalvizaTexture2D;
                     // Hit rectangles use positions set by Draw, so they are only valid after at
                     // least one frame has been drawn. They also ignore the 1.1 hover scale.
-                    Rectangle rect = new Rectangle((int)texture.Position.X, (int)texture.Position.Y, (int)texture.Texture.Width, (int)texture.Texture.Height);
+                    Rectangle rect = new Rectangle((int)texture.Position.X, (int)texture.Position.Y, texture.Texture.Width, texture.Texture.Height);
                     if (!stage.Locked && rect.Contains((int)pos.X, (int)pos.Y)) {
                         texture.Scaled = 1.1f;
                         // Pressed only plays the click sound. The stage starts on Released, so the
@@ -344,7 +344,7 @@ namespace TowerFightLibrary.TowerGameScreen {
                     }
                 }
 
-                Rectangle backrect = new Rectangle((int)FBackButton.Position.X, (int)FBackButton.Position.Y, (int)FBackButton.Texture.Width, (int)FBackButton.Texture.Height);
+                Rectangle backrect = new Rectangle((int)FBackButton.Position.X, (int)FBackButton.Position.Y, FBackButton.Texture.Width, FBackButton.Texture.Height);
                 if (backrect.Contains(pos)) {
                     FBackButton.Scaled = 1.1f;
                     if (tls == TouchLocationState.Pressed) {

@@ -77,11 +77,10 @@ namespace TowerFightLibrary.TowerGameScreen
 			FCannonSound.Play();
 			TSpriteEx CannonBall=new TSpriteEx(FWorld,ScreenMgr,"Objects/cannonBall","Objects/cannonBall",BodyType.Dynamic,4f);
 			float angle=Body.Rotation- FFireAngle;
-			float posangle=FMuzzleAngle;
 			// The ball appears half the texture width from the centre, at the muzzle angle.
 			CannonBall.Body.Position=Body.Position + 
-				ConvertUnits.ToSimUnits(new Vector2((float) (Texture.Width/2.0f*Math.Cos(Body.Rotation+posangle)), 
-				(float) (Texture.Width/2.0f* Math.Sin(Body.Rotation+posangle))));
+				ConvertUnits.ToSimUnits(new Vector2((float) (Texture.Width/2.0f*Math.Cos(Body.Rotation+FMuzzleAngle)), 
+				(float) (Texture.Width/2.0f* Math.Sin(Body.Rotation+FMuzzleAngle))));
 			// Continuous collision so the fast ball does not tunnel through thin bodies.
 			CannonBall.Body.IsBullet=true;
 			CannonBall.OnSpriteDead+=new TOnSpriteDead(FBullet_OnSpriteDead);

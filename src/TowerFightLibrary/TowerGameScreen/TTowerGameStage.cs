@@ -42,9 +42,8 @@ namespace TowerFightLibrary.TowerGameScreen
 					fs.Write(data,0,data.Length);
 				}
 			}
-			catch(Exception ex)
+			catch
 			{
-				string s= ex.Message;
 			}
 		}
 		/// <summary>
@@ -79,10 +78,8 @@ namespace TowerFightLibrary.TowerGameScreen
 
 		public TTowerGameStage()
 		{
-			new Random();
 			Data=null;
 			Stars=0;
-			Data=null;
 			// New stages start locked until saved state is read.
 			Locked=true;
 		}
